@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class scrChangeLayer : MonoBehaviour {
+	private scrLayerManager layerManager;
+	private Collider2D myCollider;
+
+	public scrChangeLayer() {
+	}
+
+	// Use this for initialization
+	void Start () {
+		layerManager = GameObject.FindGameObjectWithTag("GameState").GetComponent<scrLayerManager>();
+		myCollider = GetComponent<Collider2D>();
+	}
+	
+	/// <summary>
+	/// Only counts when the player's collider centre is below this trigger's centre, so entering
+	/// from below raises the layer and leaving downward lowers it.
+	/// </summary>
+	void OnTriggerEnter2D(Collider2D other){
+		if(other.gameObject.tag == "Player"){
+			if(other.gameObject.transform.position.y + other.offset.y < gameObject.transform.position.y + myCollider.offset.y){
+				layerManager.incrementPlayerLayer();
+			}
+		}
+	}
+	void OnTriggerExit2D(Collider2D other){
+		if(other.gameObject.tag == "Player"){
+			if(other.gameObject.transform.position.y + other.offset.y < gameObject.transform.position.y + myCollider.offset.y){
+				layerManager.decrementPlayerLayer();
+			}
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class scrFadeAndLoad : MonoBehaviour {
+    /// <summary>
+    /// The screen fades out over one second, then the saved game is loaded.
+    /// </summary>
+    private const float FADE_MAX = 1f;
+    private float fadeTimer = FADE_MAX;
+
+    private scrCameraShader camShader;
+
+    private scrGameState gs;
+
+    public bool active = false;
+
+	// Use this for initialization
+	void Start () {
+        gs = FindObjectOfType<scrGameState>();
+        camShader = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<scrCameraShader>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (active){
+            if (fadeTimer > 0){
+                fadeTimer -= Time.deltaTime;
+                camShader.screenFade = fadeTimer / FADE_MAX;
+            } else {
+                active = false;
+                fadeTimer = FADE_MAX;
+                // If Load fails, ResetState runs; levelPlayed is set to StartScene before either
+                // and is then used as the scene to load.
+                gs.state.levelPlayed = "StartScene";
+
+                gs.setInAIMode(false);
+                gs.leaveAIZone();
+                
+                if (gs.Load()){
+                    gs.handShouldDropChar = true;
+                }
+                else {
+                    gs.ResetState();
+                }
+
+                SceneManager.LoadScene(gs.state.levelPlayed);
+            }
+        }
+	}
+}
