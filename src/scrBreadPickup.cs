@@ -70,9 +70,9 @@ public class scrBreadPickup : scrPickupInteractable {
 		}
 		else {
 			// find something that will be edible -- anything that isn't this item!
-			int[] indicesToUse = FindObjectOfType<scrAILogicHandler>().requestItemCommands(1, gs.state.HP, scrGameState.breadItems[breadName]);
-			// -1 means no usable inventory item was returned.
-			if (indicesToUse[0] == -1) { // just eat off the ground
+			System.Collections.Generic.List<int> indicesToUse = FindObjectOfType<scrAILogicHandler>().requestItemCommands(1, gs.state.HP, scrGameState.breadItems[breadName]);
+			// An empty answer or -1 means no usable inventory item was returned.
+			if (indicesToUse.Count == 0 || indicesToUse[0] == -1) { // just eat off the ground
 				eat();
 			}
 			else { // use what you've found!

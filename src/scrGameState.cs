@@ -305,7 +305,7 @@ public class scrGameState : scrTextList {
       }
     }
 
-    public override void displayDialog(int NPCnum) {
+    public void displayDialog(int NPCnum) {
       displayDialog(NPCnum, scrDialogHandler.dialogOption.pause);
     }
 

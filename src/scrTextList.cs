@@ -83,7 +83,7 @@ public class scrTextList : MonoBehaviour {
 	/// The size 35 must match the 35 entries of textsToDisplay, indexes 0 to 34. Adding an NPC
 	/// means growing both.
 	/// </summary>
-	protected void Awake() {
+	protected virtual void Awake() {
 		// Initialize number of NPCs Array
 		NPCDialogPoints = new int[35];
 		
@@ -103,7 +103,7 @@ public class scrTextList : MonoBehaviour {
 	/// Shows the NPC's current bubble, then advances some NPCs. The text is read before the
 	/// advance, so the first call shows entry 0 and the next call shows entry 1.
 	/// </summary>
-	public void displayDialog(int NPCnum, scrDialogHandler.dialogOption option) {
+	public virtual void displayDialog(int NPCnum, scrDialogHandler.dialogOption option) {
 		// Recorded before display, so getNPCTalkingTo already reports this NPC while the text is
 		// on screen.
 		NPCTalkingTo = NPCnum;
