@@ -61,9 +61,12 @@ namespace Example {
 			for (; soundsSeen < Engine.soundsPlayed.Count; soundsSeen++) Emit("sound: " + Engine.soundsPlayed[soundsSeen]);
 			string now = SceneManager.GetActiveScene().name;
 			if (now != scene) { scene = now; Emit("scene: " + scene); }
-			foreach (TextMesh mesh in UnityEngine.Object.FindObjectsOfType<TextMesh>()) {
-				MeshRenderer renderer = mesh.GetComponent<MeshRenderer>();
-				if (renderer != null && !renderer.enabled) continue;
+			HashSet<TextMesh> shown = new HashSet<TextMesh>(UnityEngine.Object.FindObjectsOfType<TextMesh>());
+			foreach (TextMesh gone in texts.Keys.Where(m => !shown.Contains(m)).ToList()) {
+				if (!texts[gone].printed && texts[gone].text != string.Empty) Emit(gone.name + ": " + texts[gone].text);
+				texts.Remove(gone);
+			}
+			foreach (TextMesh mesh in shown) {
 				texts.TryGetValue(mesh, out var seen);
 				if (mesh.text == (seen.text ?? string.Empty)) continue;
 				if (seen.text != null && !seen.printed && seen.text != string.Empty && !mesh.text.StartsWith(seen.text))
@@ -79,8 +82,7 @@ namespace Example {
 		void Flush() {
 			foreach (TextMesh mesh in texts.Keys.ToList()) {
 				var seen = texts[mesh];
-				if (!mesh) { texts.Remove(mesh); continue; }
-				if (!seen.printed && seen.text != string.Empty && mesh.gameObject.activeInHierarchy) Emit(mesh.name + ": " + seen.text);
+				if (!seen.printed && seen.text != string.Empty) Emit(mesh.name + ": " + seen.text);
 				texts[mesh] = (seen.text, true);
 			}
 			Camera cam = UnityEngine.Object.FindObjectOfType<Camera>();

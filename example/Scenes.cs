@@ -11,8 +11,7 @@ namespace Example {
 		public static void Register() {
 			Engine.RegisterScene("StartScene", StartScene);
 			Engine.RegisterScene("Credits", Credits);
-			Engine.RegisterScene("House", House);
-			Engine.RegisterScene("Town", Town);
+			RegisterWorld();
 			Engine.RegisterPrefab("preGameState", g => { g.tag = "GameState"; g.Add<scrGameState>(); g.Add<scrLayerManager>(); });
 			Engine.RegisterPrefab("preSoundHandler", g => { g.Add<AudioSource>(); g.Add<scrSoundHandler>(); });
 		}
@@ -137,18 +136,6 @@ namespace Example {
 			GameStateAndMusic();
 			CameraRig(0, 0, 0, 0);
 			Obj("credits").Add<scrCredits>();
-		}
-
-		static void House() {
-			GameStateAndMusic();
-			CameraRig(160, 480, -240, 0);
-			Player(320, -56);
-		}
-
-		static void Town() {
-			GameStateAndMusic();
-			CameraRig(-800, 800, -600, 600);
-			Player(-512, 350);
 		}
 	}
 }

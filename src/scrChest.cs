@@ -29,7 +29,7 @@ public class scrChest : scrPickupInteractable {
 			Destroy(displayItem);
 			// With a full bag the bread is dropped just below the chest instead of being lost.
 			if (scrGameState.breadItems.ContainsKey(this.itemName) && gs.state.breadInventory.Count == 9) {
-				Instantiate(Resources.Load ("preBread"), this.transform.position + (Vector3) GetComponent<BoxCollider2D>().offset + new Vector3(0, -10f), Quaternion.identity);
+				((GameObject)Instantiate(Resources.Load ("preBread"), this.transform.position + (Vector3) GetComponent<BoxCollider2D>().offset + new Vector3(0, -10f), Quaternion.identity)).GetComponent<scrBreadPickup>().breadName = this.itemName;
 			}
 		}
 	}

@@ -24,7 +24,48 @@ public abstract class GameTest : IDisposable {
 	protected static string Scene => SceneManager.GetActiveScene().name;
 	protected static string SavePath => Path.Combine(Application.persistentDataPath, "theSecondMindSave.xml");
 
+	protected static GameObject Hero => GameObject.FindGameObjectWithTag("Player");
+	protected static scrDialogHandler Dialog => Find<scrDialogHandler>();
+	static bool Shown(string name) => GameObject.Find(name).GetComponent<SpriteRenderer>().enabled;
+
 	protected void Start(string scene) => driver.Start(scene);
+
+	/// <summary>Starts at the start screen, prepares the state, then loads the scene as the game does.</summary>
+	protected void Enter(string scene, Action<scrGameState.GameState> prepare = null, float x = 0, float y = 0) {
+		Start("StartScene");
+		gs.state.levelPlayed = scene;
+		if (x != 0 || y != 0) gs.state.roomStartLoc = new Vector2(x, y);
+		prepare?.Invoke(gs.state);
+		SceneManager.LoadScene(scene);
+		driver.Wait(62);
+	}
+
+	/// <summary>Waits for a scene to load and for its fade-in, during which everything is paused.</summary>
+	protected void Arrive(string scene) {
+		WaitFor(() => Scene == scene);
+		driver.Wait(62);
+	}
+
+	/// <summary>Puts the hero somewhere and lets the physics notice it.</summary>
+	protected void PlaceHero(float x, float y) {
+		Hero.transform.position = new Vector3(x, y);
+		Keys("wait 2");
+	}
+
+	/// <summary>Reads a dialog to its end with l, answering its questions with the given choices in turn.</summary>
+	protected void ReadDialog(params int[] answers) {
+		int next = 0;
+		driver.Wait(1);
+		for (int i = 0; i < 20000 && Dialog.isCurrentlyInDialog(); i++) {
+			if (Shown("question marker")) {
+				for (int s = 0; s < answers[next]; s++) Keys("s");
+				next++;
+				Keys("l");
+			} else if (Shown("continue arrow")) Keys("l");
+			else driver.Wait(1);
+		}
+		Assert.False(Dialog.isCurrentlyInDialog(), "dialog still running\n" + screen);
+	}
 	protected void Keys(params string[] lines) { foreach (string line in lines) driver.Run(line); }
 
 	/// <summary>Runs frames until the condition holds; fails after the given number.</summary>

@@ -64,7 +64,7 @@ namespace UnityEngine {
 
 		/// <summary>Destroys every object, kept ones included, and clears input, sounds and the scene.</summary>
 		public static void Reset() {
-			foreach (GameObject g in World.objects.Where(g => !g.template).ToList()) Object.Destroy(g);
+			foreach (GameObject g in World.objects.Where(g => g.transform.parent == null && !g.template).ToList()) Object.Destroy(g);
 			World.FlushDestroyed();
 			activeScene = string.Empty;
 			pendingScene = null;

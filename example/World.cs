@@ -1,0 +1,139 @@
+using UnityEngine;
+
+namespace Example {
+	/// <summary>The world scenes (House, Town, area8), their pieces and the prefabs they load.</summary>
+	public static partial class Scenes {
+		static void RegisterWorld() {
+			Engine.RegisterScene("House", House);
+			Engine.RegisterScene("Town", Town);
+			Engine.RegisterScene("area8", Area8);
+			Engine.RegisterPrefab("preExclamation", g => Label(g, "!"));
+			Engine.RegisterPrefab("preSaveGameBubble", g => Label(g, "SAVE?"));
+			Engine.RegisterPrefab("preRedCross", g => Label(g, "+"));
+			Engine.RegisterPrefab("preEatBreadBubble", g => { g.Add<SpriteRenderer>(); Text("bubble", g, "EAT?"); });
+			Engine.RegisterPrefab("preBread", g => BreadPickup(g, "Yesterday's Bread"));
+			Engine.RegisterPrefab("preNarratorGlove", g => { g.Add<SpriteRenderer>(); g.Add<scrNarratorHand>(); Text("hand", g, "(the hand)"); });
+		}
+
+		/// <summary>A bubble sprite with its meaning written on it.</summary>
+		static void Label(GameObject g, string text) {
+			g.Add<SpriteRenderer>();
+			g.Add<TextMesh>(t => t.text = text);
+		}
+
+		/// <summary>Game state, music, camera, the hero, the AI's brain and the pathfinding graph.</summary>
+		static GameObject WorldRig(int minX, int maxX, int minY, int maxY, float playerX, float playerY) {
+			GameStateAndMusic();
+			GameObject cam = CameraRig(minX, maxX, minY, maxY);
+			GameObject hero = Player(playerX, playerY);
+			GameObject brain = Obj("AI").With<scrGoalCreator>().With<scrAILogicHandler>().With<scrNavHandler>();
+			Text("AI icon", brain, "AI MODE").SetActive(false);
+			Obj("pathfinding").Add<AstarPath>();
+			return hero;
+		}
+
+		/// <summary>A solid box on one of the layers (its sprite's sorting layer tells the layer manager).</summary>
+		static GameObject Wall(string name, float x, float y, float width, float height, int layer = 0) {
+			GameObject wall = Obj(name, null, x, y);
+			wall.Add<SpriteRenderer>(s => s.sortingLayerName = scrLayerManager.normalLayerNames[layer]);
+			wall.Add<BoxCollider2D>(c => c.size = new Vector2(width, height));
+			return wall;
+		}
+
+		static BoxCollider2D Trigger(GameObject g, float width, float height) =>
+			g.Add<BoxCollider2D>(c => { c.size = new Vector2(width, height); c.isTrigger = true; });
+
+		/// <summary>Someone to talk to (or a sign): a solid body and a trigger around it.</summary>
+		static T Npc<T>(string name, int npcNum, float x, float y) where T : scrDialogInteractable, new() {
+			GameObject npc = Wall(name, x, y, 16, 16);
+			npc.Add<Animator>();
+			Trigger(npc, 40, 40);
+			return npc.Add<T>(d => d.npcNum = npcNum);
+		}
+
+		static void Chest(float x, float y, int savableIndex, string item) {
+			GameObject chest = Obj("chest", null, x, y).With<SpriteRenderer>().With<Animator>();
+			Trigger(chest, 32, 32);
+			chest.Add<scrChest>(c => { c.savableIndex = savableIndex; c.itemName = item; });
+		}
+
+		static void BreadPickup(GameObject g, string bread) {
+			g.Add<SpriteRenderer>();
+			Trigger(g, 16, 16);
+			g.Add<scrBreadPickup>(b => b.breadName = bread);
+		}
+
+		/// <summary>A save point with its two "saved" sprites, and its teleport beside it.</summary>
+		static void SavePoint(float x, float y, int worldIndex) {
+			GameObject point = Obj("save point", null, x, y);
+			Trigger(point, 32, 32);
+			point.Add<scrSavePoint>(s => s.worldIndex = worldIndex);
+			Obj("saved 1", point, -8, 16).Add<SpriteRenderer>(s => s.color = new Color(1, 1, 1, 0));
+			Obj("saved 2", point, 8, 16).Add<SpriteRenderer>(s => s.color = new Color(1, 1, 1, 0));
+			GameObject teleport = Obj("teleport", null, x + 48, y);
+			Trigger(teleport, 32, 32);
+			teleport.Add<scrSavePointTeleport>();
+			GameObject menu = Obj("teleport menu", teleport);
+			GameObject box = Obj("teleport box", menu).With<SpriteRenderer>();
+			Text("save points", box);
+			Obj("pointer", box).Add<SpriteRenderer>();
+			menu.SetActive(false);
+		}
+
+		static scrMoveBetweenRooms Door(string name, float x, float y, string level, Vector2 location, int direction, bool onTouch) {
+			GameObject door = Obj(name, null, x, y);
+			Trigger(door, 32, 16);
+			return door.Add<scrMoveBetweenRooms>(m => {
+				m.levelToLoad = level; m.location = location; m.outputDirection = direction; m.enterOnTrigger = onTouch;
+			});
+		}
+
+		// ---- scenes ----
+
+		/// <summary>Aidan's house: a room of 640 by 320 with a bed, a save point, a chest, stairs and the door out.</summary>
+		static void House() {
+			WorldRig(160, 480, -240, -80, 320, -56);
+			Wall("north wall", 320, 8, 640, 16);
+			Wall("south wall left", 144, -328, 288, 16);
+			Wall("south wall right", 496, -328, 288, 16);
+			Wall("west wall", -8, -160, 16, 320);
+			Wall("east wall", 648, -160, 16, 320);
+			Wall("loft rail", 560, -120, 96, 8, 1);
+			GameObject bed = Obj("bed", null, 96, -64);
+			Trigger(bed, 48, 48);
+			bed.Add<scrBedHeal>();
+			SavePoint(512, -64, 0);
+			Chest(160, -240, 0, "Plain Old Bread");
+			Obj("stairs", null, 560, -200).With<scrChangeLayer>().Add<BoxCollider2D>(c => { c.size = new Vector2(32, 16); c.isTrigger = true; });
+			Door("front door", 320, -310, "Town", new Vector2(-512, 350), 180, true);
+		}
+
+		/// <summary>The town: the house's door, townsfolk, the bakery, Wendell, signs, a chest and bread on the ground.</summary>
+		static void Town() {
+			WorldRig(-800, 800, -600, 600, -512, 350);
+			Door("house door", -512, 400, "House", new Vector2(320, -280), 0, false);
+			Npc<scrDialogInteractable>("Deron", 1, -400, 350);
+			Npc<scrDialogInteractable>("Jane", 3, -400, 250);
+			Npc<scrDialogInteractable>("Hagan", 8, -300, 250);
+			Npc<scrDialogInteractable>("Maria", 11, -200, 250);
+			Npc<scrDialogInteractable>("town sign", 30, -600, 300);
+			Npc<scrDialogInteractable>("mountain sign", 31, 0, 500);
+			Npc<scrBakerDialogInteractable>("Gus", 9, 200, 200);
+			Npc<scrBakerDialogInteractable>("Tatiana", 16, 300, 200);
+			Npc<scrBakerDialogInteractable>("Ryker", 26, 400, 200);
+			Npc<scrWendellDialogInteractable>("Wendell", 29, -300, 100);
+			Chest(-600, 100, 1, "50");
+			Chest(-650, 100, 2, "Red Hot Beets");
+			Chest(-700, 100, 3, "Claws of Justice");
+			BreadPickup(Obj("bread", null, -500, 200), "Plain Old Bread");
+			BreadPickup(Obj("bread", null, -500, 150), "White Bread");
+			Wall("river", 0, -300, 1600, 32);
+		}
+
+		/// <summary>The mountain area: for now its save point (world index 1).</summary>
+		static void Area8() {
+			WorldRig(-400, 400, -400, 400, 0, -100);
+			SavePoint(0, 0, 1);
+		}
+	}
+}
