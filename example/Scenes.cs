@@ -12,6 +12,7 @@ namespace Example {
 			Engine.RegisterScene("StartScene", StartScene);
 			Engine.RegisterScene("Credits", Credits);
 			RegisterWorld();
+			RegisterCombat();
 			Engine.RegisterPrefab("preGameState", g => { g.tag = "GameState"; g.Add<scrGameState>(); g.Add<scrLayerManager>(); });
 			Engine.RegisterPrefab("preSoundHandler", g => { g.Add<AudioSource>(); g.Add<scrSoundHandler>(); });
 		}

@@ -128,12 +128,15 @@ namespace Example {
 			BreadPickup(Obj("bread", null, -500, 200), "Plain Old Bread");
 			BreadPickup(Obj("bread", null, -500, 150), "White Bread");
 			Wall("river", 0, -300, 1600, 32);
+			OverworldEnemy<scrEnterCombat>("scorpion", 200, -150, 0, 0);
+			OverworldEnemy<scrBossOverworld>("boss scorpion", 500, -150, 1, 1).dontMove = true;
 		}
 
 		/// <summary>The mountain area: for now its save point (world index 1).</summary>
 		static void Area8() {
 			WorldRig(-400, 400, -400, 400, 0, -100);
 			SavePoint(0, 0, 1);
+			OverworldEnemy<scrEnterCombat>("scorpion", 200, 200, 0, 0);
 		}
 	}
 }

@@ -195,7 +195,7 @@ public class scrCombatHandler : scrPauseable {
 		}
 
 		//Claws of Justice Bonus
-		if (gs.state.currentEquippedGlove.Equals(scrGameState.gloveItems["Claws of Justice"]) && UnityEngine.Random.Range(0f, 1f) < 0.25f) {
+		if (gs.state.collectedGloves[gs.state.currentEquippedGlove].Equals(scrGameState.gloveItems["Claws of Justice"]) && UnityEngine.Random.Range(0f, 1f) < 0.25f) {
 			critTrigger = true;
 			gs.state.collectedGloves[gs.state.currentEquippedGlove].attackEnemy((scrEnemy) enemy, whichPosition, Mathf.RoundToInt(gs.state.ATK * playerATKmult * CRIT_MULTIPLIER));
 		} else {

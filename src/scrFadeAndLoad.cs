@@ -29,9 +29,8 @@ public class scrFadeAndLoad : MonoBehaviour {
             } else {
                 active = false;
                 fadeTimer = FADE_MAX;
-                // If Load fails, ResetState runs; levelPlayed is set to StartScene before either
-                // and is then used as the scene to load.
-                gs.state.levelPlayed = "StartScene";
+                // If Load fails, ResetState runs and levelPlayed is then set to StartScene, the
+                // scene to load.
 
                 gs.setInAIMode(false);
                 gs.leaveAIZone();
@@ -41,6 +40,7 @@ public class scrFadeAndLoad : MonoBehaviour {
                 }
                 else {
                     gs.ResetState();
+                    gs.state.levelPlayed = "StartScene";
                 }
 
                 SceneManager.LoadScene(gs.state.levelPlayed);

@@ -71,10 +71,22 @@ public abstract class GameTest : IDisposable {
 	/// <summary>Runs frames until the condition holds; fails after the given number.</summary>
 	protected void WaitFor(Func<bool> condition, int frames = 3000) {
 		for (int i = 0; i < frames; i++) {
-			if (condition()) return;
+			if (condition()) {
+				Keys("wait 0");
+				return;
+			}
 			driver.Wait(1);
 		}
 		Assert.Fail("condition not reached\n" + screen);
+	}
+
+	/// <summary>Reads every dialog that comes up until the condition holds.</summary>
+	protected void ReadDialogsUntil(Func<bool> condition) {
+		for (int i = 0; i < 5000 && !condition(); i++) {
+			if (Dialog != null && Dialog.isCurrentlyInDialog()) ReadDialog();
+			else driver.Wait(1);
+		}
+		Assert.True(condition(), "condition not reached\n" + screen);
 	}
 
 	public void Dispose() {

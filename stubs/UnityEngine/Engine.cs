@@ -50,6 +50,10 @@ namespace UnityEngine {
 
 		static void Load(string name, bool sendLoaded) {
 			pendingScene = null;
+			if (!scenes.ContainsKey(name)) {
+				Debug.Log("Scene '" + name + "' couldn't be loaded: it is not in the build.");
+				return;
+			}
 			foreach (GameObject g in World.objects.Where(g => g.transform.parent == null && !g.kept && !g.template).ToList())
 				Object.Destroy(g);
 			World.FlushDestroyed();
