@@ -32,8 +32,9 @@ public class scrAIDialogHandler : MonoBehaviour {
             numQuestionOn++;
         }
         currentNPC = gs.getNPCTalkingTo ();
-		// This fixed answer applies only while NPC 29 has no dialog points.
-		if (currentNPC == 29 && gs.state.NPCDialogPoints [29] == 0) {
+		// This fixed answer applies only to the first talk with NPC 29, whose dialog point has
+		// already moved on to 1 when the question is asked.
+		if (currentNPC == 29 && gs.state.NPCDialogPoints [29] == 1) {
 			return scrTextList.wendellAIAnswer;
 		} else if (currentNPC == 9) {
 			List<string> breadOptions = new List<string> ();

@@ -854,7 +854,7 @@ public class scrGameState : scrTextList {
 
       //Play a dialog box, if we're in AI mode!
       if (gameState.isInAIMode()) {
-        gameState.randomDisplayDialog(null, bread.name + ".",
+        gameState.randomDisplayDialog(gameState.breadEatSnark, bread.name + ".",
             scrDialogHandler.dialogOption.automatic);
       }
 

@@ -356,6 +356,8 @@ public class scrPlayerCombat : scrCombatChar
         if (charsToAttack[attacksDone].Equals(this))
         {
             handler.eatBread(breadIndexList[0]);
+            // The breads queued after this one move up a slot in the bag once it is eaten.
+            for (int i = 1; i < breadIndexList.Count; i++) if (breadIndexList[i] > breadIndexList[0]) breadIndexList[i]--;
             breadIndexList.RemoveAt(0);
             // The HP difference after eating is shown as the heal amount before the local HP is
             // synced.

@@ -40,7 +40,7 @@ namespace Pathfinding {
 	public class Seeker : MonoBehaviour {
 		const float Cell = 16f, Margin = 6f;
 		const int Reach = 40;    // cells searched beyond the box around start and end
-		const float Near = 48f;  // how far from the goal the nearest free cell may lie
+		const float Near = 24f;  // how far from the goal the last reached cell may lie
 		Vector3 start, end;
 		OnPathDelegate pending;
 
@@ -59,11 +59,23 @@ namespace Pathfinding {
 
 		Path Find(Vector3 from, Vector3 to) {
 			List<Bounds> obstacles = AstarPath.active != null ? AstarPath.active.Obstacles() : AstarPath.Read();
-			(int, int) startCell = CellOf(from), goalCell = CellOf(to);
+			bool Inside(Bounds b, Vector3 p) => Math.Abs(b.center.x - p.x) < b.extents.x + Margin && Math.Abs(b.center.y - p.y) < b.extents.y + Margin;
+			bool Blocked(Vector3 p) => obstacles.Any(b => Inside(b, p));
+			// A goal inside an obstacle moves to the nearest free point on the obstacle's edge.
+			Vector3 goal = to;
+			if (Blocked(to)) {
+				goal = obstacles.Where(b => Inside(b, to)).SelectMany(b => new[] {
+					new Vector3(b.center.x - b.extents.x - Margin, to.y), new Vector3(b.center.x + b.extents.x + Margin, to.y),
+					new Vector3(to.x, b.center.y - b.extents.y - Margin), new Vector3(to.x, b.center.y + b.extents.y + Margin) })
+					.Where(p => !Blocked(p)).OrderBy(p => Vector3.Distance(p, to)).DefaultIfEmpty(IMPOSSIBLE).First();
+			}
+			Path path = new Path { error = goal.Equals(IMPOSSIBLE) };
+			if (path.error) return path;
+
+			(int, int) startCell = CellOf(from), goalCell = CellOf(goal);
 			int minX = Math.Min(startCell.Item1, goalCell.Item1) - Reach, maxX = Math.Max(startCell.Item1, goalCell.Item1) + Reach;
 			int minY = Math.Min(startCell.Item2, goalCell.Item2) - Reach, maxY = Math.Max(startCell.Item2, goalCell.Item2) + Reach;
-			bool Free((int x, int y) c) => c.x >= minX && c.x <= maxX && c.y >= minY && c.y <= maxY &&
-				!obstacles.Any(b => Math.Abs(b.center.x - c.x * Cell) < b.extents.x + Margin && Math.Abs(b.center.y - c.y * Cell) < b.extents.y + Margin);
+			bool Free((int x, int y) c) => c.x >= minX && c.x <= maxX && c.y >= minY && c.y <= maxY && !Blocked(Center(c));
 
 			var cameFrom = new Dictionary<(int, int), (int, int)> { [startCell] = startCell };
 			var queue = new Queue<(int, int)>();
@@ -71,26 +83,26 @@ namespace Pathfinding {
 			(int, int) best = startCell;
 			while (queue.Count > 0) {
 				(int x, int y) c = queue.Dequeue();
-				if (Distance(c, to) < Distance(best, to)) best = c;
+				if (Vector3.Distance(Center(c), goal) < Vector3.Distance(Center(best), goal)) best = c;
 				if (c == goalCell) break;
 				foreach ((int, int) n in new[] { (c.x + 1, c.y), (c.x - 1, c.y), (c.x, c.y + 1), (c.x, c.y - 1) })
 					if (!cameFrom.ContainsKey(n) && Free(n)) { cameFrom[n] = c; queue.Enqueue(n); }
 			}
-			Path path = new Path();
-			if (best != goalCell && Distance(best, to) > Near) {
+			if (Vector3.Distance(Center(best), goal) > Near) {
 				path.error = true;
 				return path;
 			}
 			for ((int, int) c = best; ; c = cameFrom[c]) {
-				path.vectorPath.Insert(0, new Vector3(c.Item1 * Cell, c.Item2 * Cell, 0));
+				path.vectorPath.Insert(0, Center(c));
 				if (c == startCell) break;
 			}
 			path.vectorPath[0] = from;
-			if (best == goalCell) path.vectorPath.Add(to);
+			path.vectorPath.Add(goal);
 			return path;
 		}
 
+		static readonly Vector3 IMPOSSIBLE = new Vector3(float.PositiveInfinity, float.PositiveInfinity, 0);
+		static Vector3 Center((int x, int y) c) => new Vector3(c.x * Cell, c.y * Cell, 0);
 		static (int, int) CellOf(Vector3 p) => ((int)Math.Round(p.x / Cell), (int)Math.Round(p.y / Cell));
-		static float Distance((int x, int y) c, Vector3 p) => Vector3.Distance(new Vector3(c.x * Cell, c.y * Cell, 0), p);
 	}
 }
