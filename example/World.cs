@@ -12,6 +12,7 @@ namespace Example {
 			Engine.RegisterPrefab("preRedCross", g => Label(g, "+"));
 			Engine.RegisterPrefab("preEatBreadBubble", g => { g.Add<SpriteRenderer>(); Text("bubble", g, "EAT?"); });
 			Engine.RegisterPrefab("preBread", g => BreadPickup(g, "Yesterday's Bread"));
+			Engine.RegisterPrefab("preLearnBubble", g => { Label(g, "learned"); Obj("arrow", g).Add<SpriteRenderer>(); g.Add<scrLearnBubble>(); });
 			Engine.RegisterPrefab("preNarratorGlove", g => { g.Add<SpriteRenderer>(); g.Add<scrNarratorHand>(); Text("hand", g, "(the hand)"); });
 		}
 
@@ -132,11 +133,65 @@ namespace Example {
 			OverworldEnemy<scrBossOverworld>("boss scorpion", 500, -150, 1, 1).dontMove = true;
 		}
 
-		/// <summary>The mountain area: for now its save point (world index 1).</summary>
+		static void Block(string color, float x, float y, int id, bool ai) {
+			GameObject block = Obj((ai ? "AI " : "") + "block " + color, null, x, y).With<SpriteRenderer>().With<Rigidbody2D>();
+			block.Add<BoxCollider2D>(c => c.size = new Vector2(32, 16));
+			block.Add<scrMovableBlock>(b => { b.colorChar = color; b.blockID = id; b.isAIBlock = ai; });
+		}
+
+		static void Switch(string color, float x, float y, bool ai) {
+			GameObject sw = Obj((ai ? "AI " : "") + "switch " + color, null, x, y).With<SpriteRenderer>();
+			Trigger(sw, 16, 8);
+			sw.Add<scrSwitch>(s => { s.colorChar = color; s.isAISwitch = ai; });
+		}
+
+		static void Gate(string name, float x, float y, float width, bool ai) {
+			GameObject gate = Obj(name, null, x, y).With<scrGate>(g => g.isAIGate = ai);
+			Wall(name + " bars", x, y, width, 16).transform.parent = gate.transform;
+		}
+
+		/// <summary>
+		/// The mountain area: a switch puzzle solved by hand (whose pushes are learned), its copy in an
+		/// AI zone that the hero solves from what was learned, binoculars, an escalator, an enemy and
+		/// the save point with world index 1.
+		/// </summary>
 		static void Area8() {
-			WorldRig(-400, 400, -400, 400, 0, -100);
-			SavePoint(0, 0, 1);
-			OverworldEnemy<scrEnterCombat>("scorpion", 200, 200, 0, 0);
+			WorldRig(-400, 400, -400, 400, 0, -160);
+			Obj("AI zone effect", GameObject.Find("main camera")).With<SpriteRenderer>().Add<scrAIZoneEffect>();
+			SavePoint(-300, -160, 1);
+			OverworldEnemy<scrEnterCombat>("scorpion", 300, -300, 0, 0);
+			GameObject binoculars = Wall("binoculars", 0, -224, 16, 16);
+			Trigger(binoculars, 40, 40);
+			binoculars.Add<scrBinocularTrigger>();
+			// the puzzle by hand: coloured blocks and a plain one, each one push below its switch; the
+			// red and blue pushes teach the AI zone, yellow then green removes the wall
+			string[] colors = { "?", "R", "B", "Y", "G" };
+			for (int i = 0; i < colors.Length; i++) Switch(colors[i], -352 + 64 * i, 16, false);
+			for (int i = 0; i < colors.Length; i++) Block(colors[i], -352 + 64 * i, 0, i, false);
+			Wall("rock", -392, 0, 16, 16);
+			Gate("gate", -224, 96, 320, false);
+			Obj("wall", null, -224, 150).With<SpriteRenderer>().With<BoxCollider2D>(c => c.size = new Vector2(320, 16))
+				.Add<scrSPHWallRemover>(w => { w.numPuzzle = 0; w.correctSequence = "YG"; });
+			Obj("banner", null, -224, 200).With<SpriteRenderer>().With<scrOneTimeAutoDepth>().Add<scrSwitchBannerCreator>();
+			Obj("escalator", null, -32, -96).With<scrEscalator>().Add<BoxCollider2D>(c => { c.size = new Vector2(32, 32); c.isTrigger = true; });
+			// the same puzzle in an AI zone: its finisher waits behind the AI gate
+			Switch("R", 64, 16, true);
+			Switch("B", 128, 16, true);
+			Block("R", 64, 0, 5, true);
+			Block("B", 128, 0, 6, true);
+			Gate("AI gate", 96, 96, 96, true);
+			Wall("zone wall west", 40, 152, 16, 96);
+			Wall("zone wall east", 152, 152, 16, 96);
+			Wall("zone wall north", 96, 208, 128, 16);
+			GameObject zone = Obj("AI zone", null, 96, -64);
+			Trigger(zone, 64, 16);
+			zone.Add<scrAIZoneStarter>(z => z.AIPuzzleNum = 0);
+			GameObject restart = Obj("AI zone restart", zone, 0, -40);
+			Trigger(restart, 16, 16);
+			restart.Add<scrAIZoneRestarter>();
+			GameObject finish = Obj("AI zone finish", zone, 0, 216);
+			Trigger(finish, 16, 16);
+			finish.Add<scrAIZoneFinisher>();
 		}
 	}
 }

@@ -201,7 +201,7 @@ public class WorldTests : GameTest {
 		Keys("l");
 		WaitFor(() => Scene == "area8");
 		WaitFor(() => !Hero.GetComponent<scrPlayerMovement>().isInCutscene());
-		Assert.True(Vector3.Distance(new Vector3(48, 6), Hero.transform.position) < 24);
+		Assert.True(Vector3.Distance(new Vector3(-252, -154), Hero.transform.position) < 24);
 		Assert.Contains("HandPickup", Engine.soundsPlayed);
 	}
 }
