@@ -14,6 +14,7 @@ namespace Example {
 					new[] { 1f, 0.5f, 0f }, new[] { 1f, 2f, 1f });
 				Obj("spike tail", g, 0, 16).With<SpriteRenderer>().Add<scrBossTail>();
 			});
+			Engine.RegisterPrefab("preEnemyOverworld", g => EnemyBody<scrEnterCombat>(g, 0, 3));
 			Engine.RegisterPrefab("preHealthText", g => { g.Add<TextMesh>(); Text("HP", g, "", -16, 0); });
 			Engine.RegisterPrefab("preCombatChoices", g => {
 				Obj("choice arrow", g).Add<SpriteRenderer>();
@@ -48,8 +49,13 @@ namespace Example {
 		}
 
 		/// <summary>An enemy walking the world that starts a fight on touch.</summary>
-		static T OverworldEnemy<T>(string name, float x, float y, int type, int id) where T : scrEnterCombat, new() {
-			GameObject g = Obj(name, null, x, y).With<SpriteRenderer>().With<Animator>().With<Seeker>();
+		static T OverworldEnemy<T>(string name, float x, float y, int type, int id) where T : scrEnterCombat, new() =>
+			EnemyBody<T>(Obj(name, null, x, y), type, id);
+
+		static T EnemyBody<T>(GameObject g, int type, int id) where T : scrEnterCombat, new() {
+			g.Add<SpriteRenderer>();
+			g.Add<Animator>();
+			g.Add<Seeker>();
 			g.Add<Rigidbody2D>();
 			g.Add<BoxCollider2D>(c => c.size = new Vector2(20, 12));
 			return g.Add<T>(e => { e.levelToLoad = "CombatScene"; e.enemyType = type; e.enemyID = id; });
@@ -74,6 +80,7 @@ namespace Example {
 			GameObject brain = Obj("AI").With<scrGoalCreator>().With<scrAILogicHandler>().With<scrNavHandler>();
 			Text("AI icon", brain, "AI MODE").SetActive(false);
 			Obj("combat").Add<scrCombatHandler>();
+			Cutscene<scrCutscene15>(Obj("cutscene 15"), 15);
 			Text("buffs", null, "", -30, 0).Add<scrBuffDisplayer>();
 			GameObject hand = Obj("hand", null, 0, 300).With<SpriteRenderer>();
 			hand.Add<scrNarratorHand>(h => {

@@ -106,22 +106,22 @@ namespace Example {
 			SavePoint(512, -64, 0);
 			Chest(160, -240, 0, "Plain Old Bread");
 			Obj("stairs", null, 560, -200).With<scrChangeLayer>().Add<BoxCollider2D>(c => { c.size = new Vector2(32, 16); c.isTrigger = true; });
-			Door("front door", 320, -310, "Town", new Vector2(-512, 350), 180, true);
+			HouseStory(Door("front door", 320, -310, "Town", new Vector2(-512, 350), 180, true));
 		}
 
 		/// <summary>The town: the house's door, townsfolk, the bakery, Wendell, signs, a chest and bread on the ground.</summary>
 		static void Town() {
-			WorldRig(-800, 800, -600, 600, -512, 350);
-			Door("house door", -512, 400, "House", new Vector2(320, -280), 0, false);
+			WorldRig(-800, 1200, -600, 1300, -512, 350);
+			scrMoveBetweenRooms houseDoor = Door("house door", -512, 400, "House", new Vector2(320, -280), 0, false);
 			Npc<scrDialogInteractable>("Deron", 1, -400, 350);
 			Npc<scrDialogInteractable>("Jane", 3, -400, 250);
 			Npc<scrDialogInteractable>("Hagan", 8, -300, 250);
-			Npc<scrDialogInteractable>("Maria", 11, -200, 250);
+			GameObject maria = Npc<scrDialogInteractable>("Maria", 11, -200, 250).gameObject;
 			Npc<scrDialogInteractable>("town sign", 30, -600, 300);
 			Npc<scrDialogInteractable>("mountain sign", 31, 0, 500);
 			Npc<scrBakerDialogInteractable>("Gus", 9, 200, 200);
 			Npc<scrBakerDialogInteractable>("Tatiana", 16, 300, 200);
-			Npc<scrBakerDialogInteractable>("Ryker", 26, 400, 200);
+			GameObject ryker = Npc<scrBakerDialogInteractable>("Ryker", 26, 400, 200).gameObject;
 			Npc<scrWendellDialogInteractable>("Wendell", 29, -300, 100);
 			Chest(-600, 100, 1, "50");
 			Chest(-650, 100, 2, "Red Hot Beets");
@@ -131,6 +131,7 @@ namespace Example {
 			Wall("river", 0, -300, 1600, 32);
 			OverworldEnemy<scrEnterCombat>("scorpion", 200, -150, 0, 0);
 			OverworldEnemy<scrBossOverworld>("boss scorpion", 500, -150, 1, 1).dontMove = true;
+			TownStory(houseDoor, ryker, maria);
 		}
 
 		static void Block(string color, float x, float y, int id, bool ai) {
@@ -156,8 +157,9 @@ namespace Example {
 		/// the save point with world index 1.
 		/// </summary>
 		static void Area8() {
-			WorldRig(-400, 400, -400, 400, 0, -160);
+			WorldRig(-400, 450, -400, 1600, 0, -160);
 			Obj("AI zone effect", GameObject.Find("main camera")).With<SpriteRenderer>().Add<scrAIZoneEffect>();
+			Area8Story();
 			SavePoint(-300, -160, 1);
 			OverworldEnemy<scrEnterCombat>("scorpion", 300, -300, 0, 0);
 			GameObject binoculars = Wall("binoculars", 0, -224, 16, 16);

@@ -30,10 +30,14 @@ public abstract class GameTest : IDisposable {
 
 	protected void Start(string scene) => driver.Start(scene);
 
-	/// <summary>Starts at the start screen, prepares the state, then loads the scene as the game does.</summary>
+	/// <summary>
+	/// Starts at the start screen, prepares the state (the story told to its end unless the test says
+	/// otherwise), then loads the scene as the game does.
+	/// </summary>
 	protected void Enter(string scene, Action<scrGameState.GameState> prepare = null, float x = 0, float y = 0) {
 		Start("StartScene");
 		gs.state.levelPlayed = scene;
+		gs.state.lastCutsceneFinished = 18;
 		if (x != 0 || y != 0) gs.state.roomStartLoc = new Vector2(x, y);
 		prepare?.Invoke(gs.state);
 		SceneManager.LoadScene(scene);

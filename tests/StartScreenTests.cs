@@ -17,7 +17,6 @@ public class StartScreenTests : GameTest {
 		Assert.Equal(3, Find<grumbleAMP>().getCurrentSongNumber());
 		Keys("l");
 		WaitFor(() => Scene == "House");
-		driver.Wait(1);
 		Assert.Contains("game: Well, well... A new player.", screen.ToString());
 		Assert.Equal(new Vector3(320, -56), PlayerPosition);
 		Assert.Equal(1, Find<grumbleAMP>().getCurrentSongNumber());
@@ -41,6 +40,7 @@ public class StartScreenTests : GameTest {
 		gs.state.levelPlayed = "House";
 		gs.state.roomStartLoc = new Vector2(300, -80);
 		gs.state.money = 42;
+		gs.state.lastCutsceneFinished = 18;
 		Assert.True(gs.Save());
 		gs.ResetState();
 		Keys("s", "l");

@@ -21,7 +21,7 @@ public class WorldRulesTests : GameTest {
 
 	[Fact]
 	public void WithAFullBagTheChestsBreadIsToldAndDroppedBelowIt() {
-		Enter("House", s => { s.lastCutsceneFinished = 0; while (s.breadInventory.Count < 9) s.breadInventory.Add(scrGameState.breadItems["White Bread"]); });
+		Enter("House", s => { while (s.breadInventory.Count < 9) s.breadInventory.Add(scrGameState.breadItems["White Bread"]); });
 		PlaceHero(160, -240);
 		Keys("l");
 		ReadDialog();

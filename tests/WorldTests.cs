@@ -149,7 +149,7 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void TheBedHealsAfterItsSleepSequence() {
-		Enter("House", s => { s.lastCutsceneFinished = 0; s.HP = 3; });
+		Enter("House", s => s.HP = 3);
 		PlaceHero(96, -64);
 		Keys("l");
 		WaitFor(() => Hero.GetComponent<scrShakeUntilMax>() != null);
