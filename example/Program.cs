@@ -22,7 +22,8 @@ namespace Example {
 	/// <summary>Runs frames with keys and prints the screen as text: scene, camera, player, texts, sounds, music.</summary>
 	public class Driver {
 		readonly TextWriter output;
-		readonly Dictionary<TextMesh, (string text, bool printed)> texts = new Dictionary<TextMesh, (string, bool)>();
+		/// <summary>Each shown text, whether it was printed, and for how many frames it stood still (typing adds a letter every other frame).</summary>
+		readonly Dictionary<TextMesh, (string text, bool printed, int still)> texts = new Dictionary<TextMesh, (string, bool, int)>();
 		string scene, music, camera, player, lastLine;
 		int soundsSeen, repeats;
 
@@ -68,10 +69,13 @@ namespace Example {
 			}
 			foreach (TextMesh mesh in shown) {
 				texts.TryGetValue(mesh, out var seen);
-				if (mesh.text == (seen.text ?? string.Empty)) continue;
+				if (mesh.text == (seen.text ?? string.Empty)) {
+					if (seen.text != null) texts[mesh] = (seen.text, seen.printed, seen.still + 1);
+					continue;
+				}
 				if (seen.text != null && !seen.printed && seen.text != string.Empty && !mesh.text.StartsWith(seen.text))
 					Emit(mesh.name + ": " + seen.text);
-				texts[mesh] = (mesh.text, false);
+				texts[mesh] = (mesh.text, false, 0);
 			}
 			grumbleAMP amp = UnityEngine.Object.FindObjectOfType<grumbleAMP>();
 			string nowMusic = amp == null ? null : !amp.isPlaying() ? "music: stopped"
@@ -82,8 +86,9 @@ namespace Example {
 		void Flush() {
 			foreach (TextMesh mesh in texts.Keys.ToList()) {
 				var seen = texts[mesh];
+				if (seen.still < 2) continue;
 				if (!seen.printed && seen.text != string.Empty) Emit(mesh.name + ": " + seen.text);
-				texts[mesh] = (seen.text, true);
+				texts[mesh] = (seen.text, true, seen.still);
 			}
 			Camera cam = UnityEngine.Object.FindObjectOfType<Camera>();
 			GameObject hero = GameObject.FindGameObjectWithTag("Player");

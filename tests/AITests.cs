@@ -17,7 +17,7 @@ public class AITests : GameTest {
 	[Fact]
 	public void OTogglesAIModeAndTheHeroWalksToAGoalAndUsesIt() {
 		Enter("Town");
-		Keys("o");
+		Keys("o", "wait 2");
 		Assert.True(gs.isInAIMode());
 		Assert.Equal(0, Find<grumbleAMP>().getCurrentLayerNumber());
 		Assert.Contains("AI icon: AI MODE", screen.ToString());

@@ -53,16 +53,16 @@ public abstract class GameTest : IDisposable {
 	/// <summary>Puts the hero somewhere and lets the physics notice it.</summary>
 	protected void PlaceHero(float x, float y) {
 		Hero.transform.position = new Vector3(x, y);
-		Keys("wait 2");
+		Keys("wait 3");
 	}
 
-	/// <summary>Reads a dialog to its end with l, answering its questions with the given choices in turn.</summary>
+	/// <summary>Reads a dialog to its end with l, answering its questions with the given choices in turn (then the first).</summary>
 	protected void ReadDialog(params int[] answers) {
 		int next = 0;
 		driver.Wait(1);
 		for (int i = 0; i < 20000 && Dialog.isCurrentlyInDialog(); i++) {
 			if (Shown("question marker")) {
-				for (int s = 0; s < answers[next]; s++) Keys("s");
+				for (int s = 0; s < (next < answers.Length ? answers[next] : 0); s++) Keys("s");
 				next++;
 				Keys("l");
 			} else if (Shown("continue arrow")) Keys("l");

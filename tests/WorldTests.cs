@@ -131,18 +131,18 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void ThePauseMenuShowsTheStatsEatsBreadAndEquipsGloves() {
 		Enter("Town", s => { s.HP = 10; s.money = 7; s.collectedGloves.Add(scrGameState.gloveItems["Claws of Justice"]); });
-		Keys("space");
+		Keys("space", "wait 2");
 		Assert.Contains("stats: HP: 10/25\nATK: 1\nMONEY: 7", screen.ToString());
 		Assert.Contains("glove: Bare Hands", screen.ToString());
 		Keys("l", "l");
 		Assert.Equal(15, gs.state.HP);
 		Assert.Empty(gs.state.breadInventory);
-		Keys("w", "d", "l", "s", "l", "l");
+		Keys("w", "d", "l", "s", "l", "l", "wait 2");
 		Assert.Contains("glove: Claws of Justice", screen.ToString());
 		Keys("k");
 		Assert.False(Find<scrPauseMenu>().isTheGamePaused());
 		gs.setInAIMode(true);
-		Keys("space");
+		Keys("space", "wait 2");
 		Assert.Contains("paused: PAUSED", screen.ToString());
 		Assert.False(GameObject.Find("menu"));
 	}
@@ -197,6 +197,7 @@ public class WorldTests : GameTest {
 		PlaceHero(560, -64);
 		Keys("l");
 		ReadDialog();
+		Keys("wait 2");
 		Assert.Contains("save points: Mountain Base", screen.ToString());
 		Keys("l");
 		WaitFor(() => Scene == "area8");
