@@ -129,6 +129,15 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
+	public void LosingAgainWithoutASaveTellsAnotherDeathAndGoesBackToTheStartScreen() {
+		Fight(0, 0, s => { s.HP = 1; s.diedOnce = true; });
+		for (int i = 0; i < 4; i++) Attack(2);
+		ReadDialogsUntil(() => Scene == "StartScene");
+		Assert.DoesNotContain("Oh. He... he died...", screen.ToString());
+		Assert.Contains(Find<scrGameState>().loseGameAfterThatSnark, text => screen.ToString().Contains(text.Substring(5, 20)));
+	}
+
+	[Fact]
 	public void TheBossSpikesGoDownWhenItsHeadIsHitAndHurtWhenUp() {
 		Fight(1);
 		Assert.Equal(2, Find<grumbleAMP>().getCurrentLayerNumber());

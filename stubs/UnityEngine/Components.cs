@@ -35,8 +35,8 @@ namespace UnityEngine {
 		public static void Blit(Texture source, RenderTexture destination, Material material) { }
 	}
 
-	public enum TextAlignment { Left, Center, Right }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight }
+	public enum TextAlignment { Left, Center }
+	public enum TextAnchor { UpperLeft, UpperCenter }
 	public class TextMesh : Component {
 		public string text = string.Empty;
 		public Color color = Color.white;
