@@ -63,7 +63,7 @@ namespace UnityEngine {
 			World.building = false;
 			World.AwakeAll(World.objects.Where(g => !g.template));
 			if (sendLoaded)
-				foreach (Component c in World.Live<Component>().ToList()) World.Send(c, "OnLevelWasLoaded", World.objects.Count);
+				foreach (Component c in World.Live<Component>().ToList()) World.Send(c, "OnLevelWasLoaded", 0);
 		}
 
 		/// <summary>Destroys every object, kept ones included, and clears input, sounds and the scene.</summary>
