@@ -65,6 +65,7 @@ public class CombatTests : GameTest {
 	[Fact]
 	public void QueuedAttacksRunWhenFullDamageFollowsThePositionsAndTheEnemyHitsBack() {
 		Fight(0);
+		Assert.Equal(0, Find<grumbleAMP>().getCurrentSongNumber());
 		scrEnemy scorpion = Handler.getEnemyList()[0];
 		Attack(0);
 		Attack(2);

@@ -19,6 +19,7 @@ public class PuzzleTests : GameTest {
 	[Fact]
 	public void PushedBlocksPressTheirSwitchesTheGateOpensAndTheRightSequenceRemovesTheWall() {
 		Enter("area8");
+		Assert.Equal(2, Find<grumbleAMP>().getCurrentSongNumber());
 		SolveByHand();
 		Assert.Equal(16, GameObject.Find("block R").transform.position.y);
 		Assert.True(Named<scrSwitch>("switch G").isPressed() && Named<scrSwitch>("switch ?").isPressed());

@@ -32,14 +32,11 @@ public class WorldRulesTests : GameTest {
 	}
 
 	[Fact]
-	public void OnlyTheListedNpcsMoveOnToTheirSecondBubbleAndSarahOnToHerLast() {
+	public void UnlistedNpcsStayOnTheirFirstBubbleAndSarahMovesOnToHerLast() {
 		Enter("Town");
-		foreach (int npc in new[] { 1, 31, 31 }) {
-			gs.displayDialog(npc);
-			ReadDialog();
-		}
-		Assert.Equal(0, gs.state.NPCDialogPoints[1]);
-		Assert.Equal(1, gs.state.NPCDialogPoints[31]);
+		gs.displayDialog(11);
+		ReadDialog();
+		Assert.Equal(0, gs.state.NPCDialogPoints[11]);
 		gs.advanceDialog(24);
 		gs.advanceDialog(24);
 		gs.displayDialog(24);

@@ -132,6 +132,7 @@ public class WorldTests : GameTest {
 	public void ThePauseMenuShowsTheStatsEatsBreadAndEquipsGloves() {
 		Enter("Town", s => { s.HP = 10; s.money = 7; s.collectedGloves.Add(scrGameState.gloveItems["Claws of Justice"]); });
 		Keys("space", "wait 2");
+		Assert.Equal(0.25f, Find<grumbleAMP>().getGlobalVolume());
 		Assert.Contains("stats: HP: 10/25\nATK: 1\nMONEY: 7", screen.ToString());
 		Assert.Contains("glove: Bare Hands", screen.ToString());
 		Keys("l", "l");
