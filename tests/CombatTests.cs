@@ -14,11 +14,11 @@ public class CombatTests : GameTest {
 			if (firstDraw(new System.Random(seed))) return new System.Random(seed);
 	}
 
-	/// <summary>Starts a fight as an overworld enemy of Town does; group 3 of type 0 is two scorpions.</summary>
-	void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null) {
-		Enter("Town", prepare);
+	/// <summary>Starts a fight as an overworld enemy of the room does; group 3 of type 0 is two scorpions.</summary>
+	void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null, string room = "Town") {
+		Enter(room, prepare);
 		gs.state.roomStartLoc = new Vector2(-100, -150);
-		gs.levelAfterCombat = "Town";
+		gs.levelAfterCombat = room;
 		gs.combatEnemyType = enemyType;
 		gs.combatEnemyID = enemyType;
 		gs.inBossBattle = scrTextList.isBossEnemy(enemyType);
@@ -108,6 +108,16 @@ public class CombatTests : GameTest {
 		Assert.Equal(2, gs.state.LV);
 		Assert.Equal(3, gs.state.getEnemyTypeStrategy(0).getEnemyEncounters().Count);
 		Assert.Equal(new Vector3(-100, -150), Hero.transform.position);
+	}
+
+	[Fact]
+	public void ABeatenEnemyStaysGoneOutsideTownAndTheHouse() {
+		Fight(0, 0, s => s.ATK = 100, "area8");
+		for (int i = 0; i < 4; i++) Attack(0);
+		ReadDialogsUntil(() => Scene == "area8");
+		Arrive("area8");
+		Assert.Null(GameObject.Find("scorpion"));
+		Assert.NotNull(GameObject.Find("AI zone"));
 	}
 
 	[Fact]
