@@ -188,10 +188,10 @@ namespace Example {
 			GameObject zone = Obj("AI zone", null, 96, -64);
 			Trigger(zone, 64, 16);
 			zone.Add<scrAIZoneStarter>(z => z.AIPuzzleNum = 0);
-			GameObject restart = Obj("AI zone restart", zone, 0, -40);
+			GameObject restart = Obj("AI zone restart", zone, 0, -40).With<SpriteRenderer>();
 			Trigger(restart, 16, 16);
 			restart.Add<scrAIZoneRestarter>();
-			GameObject finish = Obj("AI zone finish", zone, 0, 216);
+			GameObject finish = Obj("AI zone finish", zone, 0, 216).With<SpriteRenderer>();
 			Trigger(finish, 16, 16);
 			finish.Add<scrAIZoneFinisher>();
 		}

@@ -47,8 +47,8 @@ public class PuzzleTests : GameTest {
 	}
 
 	[Fact]
-	public void InTheZoneTheHeroReplaysWhatWasLearnedAndTheFinisherWins() {
-		Enter("area8");
+	public void InTheZoneTheHeroReplaysWhatWasLearnedAndTheFinisherWinsThenCutsceneSixteenTells() {
+		Enter("area8", s => s.lastCutsceneFinished = 15);
 		PushUp(-288);
 		PushUp(-224);
 		PlaceHero(96, -54);
@@ -56,7 +56,9 @@ public class PuzzleTests : GameTest {
 		WaitFor(() => gs.state.puzzleAICleared[0], 6000);
 		Assert.Equal(16, GameObject.Find("AI block B").transform.position.y);
 		Assert.False(gs.isInAIMode() || gs.isInAIZone());
-		Assert.NotNull(Find<scrAIZoneFinisher>().GetComponent<scrFadeThenDestroy>());
+		ReadDialogsUntil(() => gs.state.lastCutsceneFinished == 16);
+		Assert.Null(Find<scrAIZoneFinisher>());
+		Assert.Contains("Y-you did it!", screen.ToString());
 	}
 
 	[Fact]
