@@ -75,23 +75,25 @@ namespace UnityEngine {
 
 		internal static void Step() {
 			List<Collider2D> colliders = World.Live<Collider2D>().Where(c => c.enabled).ToList();
+			Dictionary<Collider2D, Rigidbody2D> bodies = colliders.ToDictionary(c => c, Body);
 			foreach (Rigidbody2D body in World.Live<Rigidbody2D>().ToList()) {
 				float dt = Time.deltaTime;
 				body.velocity = new Vector2(body.velocity.x + body.force.x * dt / body.mass, body.velocity.y + body.force.y * dt / body.mass);
 				body.force = new Vector2(0, 0);
 				if (body.velocity.x == 0 && body.velocity.y == 0) continue;
-				List<Collider2D> own = colliders.Where(c => !c.isTrigger && Body(c) == body).ToList();
-				MoveAxis(body, own, colliders, new Vector3(body.velocity.x * dt, 0));
-				MoveAxis(body, own, colliders, new Vector3(0, body.velocity.y * dt));
+				List<Collider2D> own = colliders.Where(c => !c.isTrigger && bodies[c] == body).ToList();
+				List<Collider2D> walls = colliders.Where(c => !c.isTrigger && bodies[c] != body).ToList();
+				MoveAxis(body, own, walls, new Vector3(body.velocity.x * dt, 0));
+				MoveAxis(body, own, walls, new Vector3(0, body.velocity.y * dt));
 			}
-			SendContacts(colliders);
+			SendContacts(colliders, bodies);
 		}
 
-		static void MoveAxis(Rigidbody2D body, List<Collider2D> own, List<Collider2D> all, Vector3 move) {
+		static void MoveAxis(Rigidbody2D body, List<Collider2D> own, List<Collider2D> walls, Vector3 move) {
 			if (move.x == 0 && move.y == 0) return;
 			body.transform.position += move;
 			foreach (Collider2D mine in own)
-				foreach (Collider2D wall in all.Where(c => !c.isTrigger && Body(c) != body)) {
+				foreach (Collider2D wall in walls) {
 					Bounds a = mine.bounds, b = wall.bounds;
 					if (!Overlap(a, b, -Touch)) continue;
 					Vector3 back = move.x != 0
@@ -101,12 +103,12 @@ namespace UnityEngine {
 				}
 		}
 
-		static void SendContacts(List<Collider2D> colliders) {
+		static void SendContacts(List<Collider2D> colliders, Dictionary<Collider2D, Rigidbody2D> bodies) {
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider2D a = colliders[i], b = colliders[j];
-					Rigidbody2D ba = Body(a), bb = Body(b);
+					Rigidbody2D ba = bodies[a], bb = bodies[b];
 					if ((ba == null && bb == null) || (ba != null && ba == bb) || a.gameObject == b.gameObject) continue;
 					if (Overlap(a.bounds, b.bounds, a.isTrigger || b.isTrigger ? 0 : Touch)) now.Add((a, b));
 				}
