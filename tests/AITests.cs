@@ -8,8 +8,6 @@ using Xunit;
 /// <summary>J13 AI mode in the world, J14 in combat, J15 answering questions, and the rules they rest on.</summary>
 public class AITests : GameTest {
 	static scrNavHandler Nav => Find<scrNavHandler>();
-	static T Named<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
-
 	static void Use(scrGameState.ItemUsageHolder holder, int times, string bread, int hp = 10) {
 		for (int i = 0; i < times; i++) holder.addItemUsage(hp, 25, scrGameState.breadItems[bread]);
 	}
@@ -69,20 +67,9 @@ public class AITests : GameTest {
 		Assert.NotEqual(first, Nav.getDestination());
 	}
 
-	/// <summary>Starts a fight with a single scorpion as Town's enemy does.</summary>
-	void Fight(Action<scrGameState.GameState> prepare) {
-		Enter("Town", prepare);
-		gs.state.roomStartLoc = new Vector2(-100, -150);
-		gs.levelAfterCombat = "Town";
-		gs.combatEnemyType = 0;
-		UnityEngine.Random.generator = new System.Random(0);
-		SceneManager.LoadScene("CombatScene");
-		Arrive("CombatScene");
-	}
-
 	[Fact]
 	public void InCombatTheAIQueuesBuffAndHealingBreadThenAttacksThePositionsThatWonBefore() {
-		Fight(s => {
+		Fight(0, 0, s => {
 			s.HP = 10;
 			for (int i = 0; i < 3; i++) {
 				scrGameState.EnemyEncounter won = new scrGameState.EnemyEncounter(0, new List<int> { 1, 1, 1 });
@@ -103,7 +90,7 @@ public class AITests : GameTest {
 
 	[Fact]
 	public void InCombatTheAIRunsFromEnemyTypesFoughtTooRarely() {
-		Fight(s => s.money = 50);
+		Fight(0, 0, s => s.money = 50);
 		Keys("o");
 		Arrive("Town");
 		Assert.Equal(45, gs.state.money);
@@ -152,7 +139,7 @@ public class AITests : GameTest {
 
 	[Fact]
 	public void TheAIFleesBelowThreeFightsAndAttacksTheMostCommonPositionLaterOnesWinningTies() {
-		Fight(s => {
+		Fight(0, 0, s => {
 			s.addEnemyEncounter(new scrGameState.EnemyEncounter(0, new List<int> { 0, 2 }));
 			s.addEnemyEncounter(new scrGameState.EnemyEncounter(0, new List<int> { 2, 1 }));
 		});

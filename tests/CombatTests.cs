@@ -8,25 +8,6 @@ public class CombatTests : GameTest {
 	static scrCombatHandler Handler => Find<scrCombatHandler>();
 	static scrPlayerCombat Fighter => Find<scrPlayerCombat>();
 
-	/// <summary>A generator whose first draw passes the test.</summary>
-	static System.Random Seed(Func<System.Random, bool> firstDraw) {
-		for (int seed = 0; ; seed++)
-			if (firstDraw(new System.Random(seed))) return new System.Random(seed);
-	}
-
-	/// <summary>Starts a fight as an overworld enemy of the room does; group 3 of type 0 is two scorpions.</summary>
-	void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null, string room = "Town") {
-		Enter(room, prepare);
-		gs.state.roomStartLoc = new Vector2(-100, -150);
-		gs.levelAfterCombat = room;
-		gs.combatEnemyType = enemyType;
-		gs.combatEnemyID = enemyType;
-		gs.inBossBattle = scrTextList.isBossEnemy(enemyType);
-		UnityEngine.Random.generator = Seed(r => r.Next(0, enemyType == 0 ? 4 : 1) == group);
-		SceneManager.LoadScene("CombatScene");
-		Arrive("CombatScene");
-	}
-
 	/// <summary>ATTACK, then a position on the current enemy counted from its first, confirmed.</summary>
 	void Attack(int rightSteps) {
 		Keys("l", "a", "a", "a");

@@ -28,6 +28,8 @@ public abstract class GameTest : IDisposable {
 	protected static scrDialogHandler Dialog => Find<scrDialogHandler>();
 	static bool Shown(string name) => GameObject.Find(name).GetComponent<SpriteRenderer>().enabled;
 
+	protected static T Named<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
 	protected void Start(string scene) => driver.Start(scene);
 
 	/// <summary>
@@ -48,6 +50,25 @@ public abstract class GameTest : IDisposable {
 	protected void Arrive(string scene) {
 		WaitFor(() => Scene == scene);
 		driver.Wait(62);
+	}
+
+	/// <summary>A generator whose first draw passes the test.</summary>
+	protected static System.Random Seed(Func<System.Random, bool> firstDraw) {
+		for (int seed = 0; ; seed++)
+			if (firstDraw(new System.Random(seed))) return new System.Random(seed);
+	}
+
+	/// <summary>Starts a fight as an overworld enemy of the room does; group 3 of type 0 is two scorpions.</summary>
+	protected void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null, string room = "Town") {
+		Enter(room, prepare);
+		gs.state.roomStartLoc = new Vector2(-100, -150);
+		gs.levelAfterCombat = room;
+		gs.combatEnemyType = enemyType;
+		gs.combatEnemyID = enemyType;
+		gs.inBossBattle = scrTextList.isBossEnemy(enemyType);
+		UnityEngine.Random.generator = Seed(r => r.Next(0, enemyType == 0 ? 4 : 1) == group);
+		SceneManager.LoadScene("CombatScene");
+		Arrive("CombatScene");
 	}
 
 	/// <summary>Puts the hero somewhere and lets the physics notice it.</summary>

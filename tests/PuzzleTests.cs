@@ -3,8 +3,6 @@ using Xunit;
 
 /// <summary>J16 block and switch puzzles, J17 AI zones, and the rules they rest on.</summary>
 public class PuzzleTests : GameTest {
-	static T Named<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
-
 	/// <summary>Walks up into the block standing at (x, 0) and holds on until it has been pushed.</summary>
 	void PushUp(float x) {
 		PlaceHero(x, -20);
