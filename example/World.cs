@@ -94,11 +94,13 @@ namespace Example {
 		/// <summary>Aidan's house: a room of 640 by 320 with a bed, a save point, a chest, stairs and the door out.</summary>
 		static void House() {
 			WorldRig(160, 480, -240, -80, 320, -56);
-			Wall("north wall", 320, 8, 640, 16);
-			Wall("south wall left", 144, -328, 288, 16);
-			Wall("south wall right", 496, -328, 288, 16);
-			Wall("west wall", -8, -160, 16, 320);
-			Wall("east wall", 648, -160, 16, 320);
+			for (int layer = 0; layer < 2; layer++) { // the loft has walls of its own
+				Wall("north wall", 320, 8, 640, 16, layer);
+				Wall("south wall left", 144, -328, 288, 16, layer);
+				Wall("south wall right", 496, -328, 288, 16, layer);
+				Wall("west wall", -8, -160, 16, 320, layer);
+				Wall("east wall", 648, -160, 16, 320, layer);
+			}
 			Wall("loft rail", 560, -120, 96, 8, 1);
 			GameObject bed = Obj("bed", null, 96, -64);
 			Trigger(bed, 48, 48);

@@ -14,18 +14,19 @@ public class scrChangeLayer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only counts when the player's collider centre is below this trigger's centre, so entering
-	/// from below raises the layer and leaving downward lowers it.
+	/// Counts only the player's always-on AI collider, so each crossing counts once, and only when
+	/// its centre is below this trigger's centre, so entering from below raises the layer and
+	/// leaving downward lowers it.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other){
-		if(other.gameObject.tag == "Player"){
+		if(other.gameObject.tag == "Player" && other == other.GetComponent<scrPlayerMovement>().getAICollider()){
 			if(other.gameObject.transform.position.y + other.offset.y < gameObject.transform.position.y + myCollider.offset.y){
 				layerManager.incrementPlayerLayer();
 			}
 		}
 	}
 	void OnTriggerExit2D(Collider2D other){
-		if(other.gameObject.tag == "Player"){
+		if(other.gameObject.tag == "Player" && other == other.GetComponent<scrPlayerMovement>().getAICollider()){
 			if(other.gameObject.transform.position.y + other.offset.y < gameObject.transform.position.y + myCollider.offset.y){
 				layerManager.decrementPlayerLayer();
 			}

@@ -101,16 +101,7 @@ public class scrGameState : scrTextList {
         //You want the game state to exist across levels, don't you?
 
         //Make all the variables in our GameState.
-        state = new GameState();
-        // A new game starts with one Yesterday's Bread and Bare Hands.
-        state.breadInventory.Add(breadItems["Yesterday's Bread"]);
-        state.collectedGloves.Add(gloveItems["Bare Hands"]);
-        
-        //There are 5 different types of enemies in the game, so let's start every single GameState
-        //with 5 EnemyTypeStrategies.
-        for (int i = 0; i < 5; i++) {
-          state.enemyTypeStrategies.Add(new EnemyTypeStrategy());
-        }
+        ResetState();
 
         //Get our LayerManager
         layerManager = gameObject.GetComponent<scrLayerManager>();
@@ -284,9 +275,16 @@ public class scrGameState : scrTextList {
     }
 
     public void ResetState() {
-        // The new state gets no starting bread, glove or enemy strategies, unlike the one built in
-        // Awake.
         state = new GameState();
+        // A new game starts with one Yesterday's Bread and Bare Hands.
+        state.breadInventory.Add(breadItems["Yesterday's Bread"]);
+        state.collectedGloves.Add(gloveItems["Bare Hands"]);
+        
+        //There are 5 different types of enemies in the game, so let's start every single GameState
+        //with 5 EnemyTypeStrategies.
+        for (int i = 0; i < 5; i++) {
+          state.enemyTypeStrategies.Add(new EnemyTypeStrategy());
+        }
     }
 
     public void PauseAll() {
@@ -1183,6 +1181,15 @@ public class scrGameState : scrTextList {
 
     public Item() {
 
+    }
+
+    // A loaded item is a new object, so an item equals any other of its type and name.
+    public override bool Equals(object other) {
+      return other != null && other.GetType() == GetType() && ((Item)other).name == name;
+    }
+
+    public override int GetHashCode() {
+      return name.GetHashCode();
     }
   }
 

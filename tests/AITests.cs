@@ -37,6 +37,10 @@ public class AITests : GameTest {
 		Keys("l");
 		ReadDialog();
 		Assert.Contains("Hellloooooo? Were you even listening?", screen.ToString());
+		PlaceHero(-500, 212);
+		ReadDialog();
+		Assert.NotNull(GameObject.Find("bread"));
+		PlaceHero(-400, 240);
 		Keys("o");
 		WaitFor(() => Dialog.isCurrentlyInDialog());
 		Assert.Equal(1, gs.getNPCTalkingTo());

@@ -121,12 +121,15 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void LosingAgainWithoutASaveTellsAnotherDeathAndGoesBackToTheStartScreen() {
+	public void LosingAgainWithoutASaveTellsAnotherDeathAndGoesBackToTheStartScreenWithANewGamesState() {
 		Fight(0, 0, s => { s.HP = 1; s.diedOnce = true; });
 		for (int i = 0; i < 4; i++) Attack(2);
 		ReadDialogsUntil(() => Scene == "StartScene");
 		Assert.DoesNotContain("Oh. He... he died...", screen.ToString());
 		Assert.Contains(Find<scrGameState>().loseGameAfterThatSnark, text => screen.ToString().Contains(text.Substring(5, 20)));
+		FightFromHere(0, 0, "Town");
+		for (int i = 0; i < 4; i++) Attack(0);
+		ReadDialogsUntil(() => Scene == "Town");
 	}
 
 	[Fact]
@@ -144,8 +147,9 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void DamageFollowsThePositionMultiplierAtLeastOneAZeroIsSkippedAndTheClawsCanCrit() {
+	public void DamageFollowsThePositionMultiplierAtLeastOneAZeroIsSkippedAndLoadedClawsCanCrit() {
 		Fight(0, 0, s => { s.ATK = 4; s.collectedGloves.Add(scrGameState.gloveItems["Claws of Justice"]); s.currentEquippedGlove = 1; });
+		Assert.True(gs.Save() && gs.Load());
 		scrEnemy scorpion = Handler.getEnemyList()[0];
 		scorpion.getAttacked(2, 3);
 		Assert.Equal(5, scorpion.HP);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -22,7 +23,8 @@ public abstract class GameTest : IDisposable {
 	protected static scrGameState gs => UnityEngine.Object.FindObjectOfType<scrGameState>();
 	protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 	protected static string Scene => SceneManager.GetActiveScene().name;
-	protected static string SavePath => Path.Combine(Application.persistentDataPath, "theSecondMindSave.xml");
+	/// <summary>The save file, as the one file in the save folder.</summary>
+	protected static string SavePath => Directory.GetFiles(Application.persistentDataPath).Single();
 
 	protected static GameObject Hero => GameObject.FindGameObjectWithTag("Player");
 	protected static scrDialogHandler Dialog => Find<scrDialogHandler>();
@@ -61,6 +63,11 @@ public abstract class GameTest : IDisposable {
 	/// <summary>Starts a fight as an overworld enemy of the room does; group 3 of type 0 is two scorpions.</summary>
 	protected void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null, string room = "Town") {
 		Enter(room, prepare);
+		FightFromHere(enemyType, group, room);
+	}
+
+	/// <summary>Starts that fight from the state the game holds now, returning to the room.</summary>
+	protected void FightFromHere(int enemyType, int group, string room) {
 		gs.state.roomStartLoc = new Vector2(-100, -150);
 		gs.levelAfterCombat = room;
 		gs.combatEnemyType = enemyType;

@@ -56,6 +56,7 @@ public class StartScreenTests : GameTest {
 		OpenMenu();
 		scrGameState.GameState before = gs.state;
 		Assert.False(gs.Load());
+		Assert.True(gs.Save());
 		File.WriteAllText(SavePath, "<GameState><money>not a number");
 		Assert.False(gs.Load());
 		Assert.Same(before, gs.state);

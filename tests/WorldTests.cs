@@ -179,8 +179,10 @@ public class WorldTests : GameTest {
 	public void DoorsLoadTheirRoomAtTheirPlaceAndStairsChangeTheLayer() {
 		Enter("House", null, 560, -240);
 		Keys("hold w 30");
-		Assert.True(gs.state.layer > 0);
-		Keys("hold s 30");
+		Assert.Equal(1, gs.state.layer);
+		Keys("hold w 60", "hold d 60");
+		Assert.True(Hero.transform.position.y < -110 && Hero.transform.position.x < 640, Hero.transform.position.ToString());
+		Keys("hold a 30", "hold s 50");
 		Assert.Equal(0, gs.state.layer);
 		PlaceHero(320, -300);
 		Arrive("Town");
