@@ -14,7 +14,7 @@ namespace Example {
 					new[] { 1f, 0.5f, 0f }, new[] { 1f, 2f, 1f });
 				Obj("spike tail", g, 0, 16).With<SpriteRenderer>().Add<scrBossTail>();
 			});
-			Engine.RegisterPrefab("preEnemyOverworld", g => EnemyBody<scrEnterCombat>(g, 0, 3));
+			Engine.RegisterPrefab("preEnemyOverworld", g => EnemyBody<scrEnterCombat>(g, 0, 0));
 			Engine.RegisterPrefab("preHealthText", g => { g.Add<TextMesh>(); Text("HP", g, "", -16, 0); });
 			Engine.RegisterPrefab("preCombatChoices", g => {
 				Obj("choice arrow", g).Add<SpriteRenderer>();
@@ -61,7 +61,7 @@ namespace Example {
 			return g.Add<T>(e => { e.levelToLoad = "CombatScene"; e.enemyType = type; e.enemyID = id; });
 		}
 
-		/// <summary>The fight: the hero (under its dying rotator), the exit it flees or walks off through, the AI, buffs, the hand.</summary>
+		/// <summary>The fight: the hero (under its dying rotator), the exit it flees or walks off through, the AI, cutscenes 8 and 15, buffs, the hand.</summary>
 		static void CombatScene() {
 			GameStateAndMusic();
 			CameraRig(0, 0, 0, 0);
@@ -80,6 +80,7 @@ namespace Example {
 			GameObject brain = Obj("AI").With<scrGoalCreator>().With<scrAILogicHandler>().With<scrNavHandler>();
 			Text("AI icon", brain, "AI MODE").SetActive(false);
 			Obj("combat").Add<scrCombatHandler>();
+			Cutscene<scrCutscene8>(Obj("cutscene 8"), 8);
 			Cutscene<scrCutscene15>(Obj("cutscene 15"), 15);
 			Text("buffs", null, "", -30, 0).Add<scrBuffDisplayer>();
 			GameObject hand = Obj("hand", null, 0, 300).With<SpriteRenderer>();

@@ -37,7 +37,7 @@ namespace Example {
 			});
 		}
 
-		/// <summary>area8: 6 (with the trigger the hero walks into), 7 (with its enemies), 8 to 14 and 16.</summary>
+		/// <summary>area8: 6 (with the trigger the hero walks into), 7 (with its enemies), 9 to 14 and 16.</summary>
 		static void Area8Story() {
 			GameObject six = Obj("cutscene 6", null, 0, -100);
 			Trigger(six, 64, 16);
@@ -46,7 +46,6 @@ namespace Example {
 			GameObject enemies = Obj("child enemies", seven);
 			for (int id = 1; id <= 3; id++) OverworldEnemy<scrEnterCombat>("scorpion " + id, 250 + 40 * id, 300, 0, id).transform.parent = enemies.transform;
 			Cutscene<scrCutscene7>(seven, 7);
-			Cutscene<scrCutscene8>(Obj("cutscene 8"), 8);
 			Cutscene<scrCutscene9>(Obj("cutscene 9"), 9);
 			Cutscene<scrCutscene10>(Obj("cutscene 10"), 10);
 			Cutscene<scrCutscene11>(Obj("cutscene 11"), 11);

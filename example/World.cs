@@ -111,7 +111,7 @@ namespace Example {
 			HouseStory(Door("front door", 320, -310, "Town", new Vector2(-512, 350), 180, true));
 		}
 
-		/// <summary>The town: the house's door, townsfolk, the bakery, Wendell, signs, a chest and bread on the ground.</summary>
+		/// <summary>The town: the house's door, townsfolk, the bakery, Wendell, signs, chests, bread on the ground and the boss.</summary>
 		static void Town() {
 			WorldRig(-800, 1200, -600, 1300, -512, 350);
 			scrMoveBetweenRooms houseDoor = Door("house door", -512, 400, "House", new Vector2(320, -280), 0, false);
@@ -131,8 +131,9 @@ namespace Example {
 			BreadPickup(Obj("bread", null, -500, 200), "Plain Old Bread");
 			BreadPickup(Obj("bread", null, -500, 150), "White Bread");
 			Wall("river", 0, -300, 1600, 32);
-			OverworldEnemy<scrEnterCombat>("scorpion", 200, -150, 0, 0);
-			OverworldEnemy<scrBossOverworld>("boss scorpion", 500, -150, 1, 1).dontMove = true;
+			// Town and House bring every enemy back on each load, so Town holds only the boss, whose
+			// earned level keeps it gone
+			OverworldEnemy<scrBossOverworld>("boss scorpion", 500, -150, 1, 0).dontMove = true;
 			TownStory(houseDoor, ryker, maria);
 		}
 

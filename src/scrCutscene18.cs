@@ -44,8 +44,8 @@ public class scrCutscene18 : scrCutscene {
 		if(isNextCutscene()) {
 			playerMove.setLastDirection(0);
 			
-			// Called twice to move NPC 24's dialog two points forward before it is spoken to.
-			gs.advanceDialog(24);
+			// Moves NPC 24's dialog from its point after the first talk (1) to the question (2)
+			// before she is spoken to.
 			gs.advanceDialog(24);
 			
 			Destroy(gabrielle);

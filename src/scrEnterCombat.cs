@@ -204,7 +204,7 @@ public class scrEnterCombat : scrMoveBetweenRooms {
 
 	void OnCollisionStay2D (Collision2D other) {
 		// Contact starts combat only while the player can move and is not paused.
-		if (other.gameObject.tag.Equals("Player") && !playerMove.isInCombatDisable() && !playerMove.isPaused()) {
+		if (other.gameObject.tag.Equals("Player") && !playerMove.isInCombatDisable() && !playerMove.isPaused() && !playerMove.isInCutscene()) {
 			InteractWith();
 		}
 	}

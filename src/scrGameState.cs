@@ -276,6 +276,8 @@ public class scrGameState : scrTextList {
 
     public void ResetState() {
         state = new GameState();
+        // The state holds the dialog's own progress array, so what is set in either reaches both.
+        state.NPCDialogPoints = NPCDialogPoints;
         // A new game starts with one Yesterday's Bread and Bare Hands.
         state.breadInventory.Add(breadItems["Yesterday's Bread"]);
         state.collectedGloves.Add(gloveItems["Bare Hands"]);

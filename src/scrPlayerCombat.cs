@@ -215,7 +215,7 @@ public class scrPlayerCombat : scrCombatChar
                     actionSelected = 0;
                     Instantiate(Resources.Load("preTargetSign"), selectedEnemy.getAttackablePosition(whichPosition), Quaternion.identity);
                 }
-                else if (currentScreen == screen.ITEM && !breadIndexList.Contains(itemSelected))
+                else if (currentScreen == screen.ITEM && !breadIndexList.Contains(itemSelected) && itemSelected < gs.state.breadInventory.Count)
                 {
                     breadIndexList.Add(itemSelected);
                     // Eating is queued as an attack on the player itself at position 0;
@@ -406,7 +406,7 @@ public class scrPlayerCombat : scrCombatChar
 
     /// <summary>
     /// AI fills remaining slots with item commands first, then combat commands as enemy index and
-    /// position pairs; an empty combat list makes the player flee.
+    /// position pairs; an empty combat list for the moves left makes the player flee.
     /// </summary>
     private void fillListsWithAICommands()
     {
@@ -429,9 +429,9 @@ public class scrPlayerCombat : scrCombatChar
                 locationsToAttack.Add(combatCommands[i + 1]);
             }
         }
-        else
+        else if (NUM_ATTACKS - attacksDone - itemCommands.Count > 0)
         {
-            //if no commands are requested, flee
+            //if moves were left to fill and no commands came back, flee
             setUpFlee();
         }
     }

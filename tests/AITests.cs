@@ -93,6 +93,18 @@ public class AITests : GameTest {
 	}
 
 	[Fact]
+	public void InCombatTheAIEatsWhenItsBreadPlanFillsTheTurn() {
+		Fight(0, 0, s => {
+			s.HP = 1;
+			foreach (int hp in new[] { 1, 6, 11, 16 }) Use(s.itemsUsedInCombat, 2, "Yesterday's Bread", hp);
+			for (int i = 0; i < 3; i++) s.breadInventory.Add(scrGameState.breadItems["Yesterday's Bread"]);
+		});
+		Keys("o");
+		WaitFor(() => gs.state.breadInventory.Count == 0);
+		Assert.Equal("CombatScene", Scene);
+	}
+
+	[Fact]
 	public void InCombatTheAIRunsFromEnemyTypesFoughtTooRarely() {
 		Fight(0, 0, s => s.money = 50);
 		Keys("o");

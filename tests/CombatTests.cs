@@ -22,23 +22,23 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void TouchingAnEnemyStartsTheFightAndFleeingReturnsThereForATenthOfTheMoney() {
-		Enter("Town", s => s.money = 25);
-		PlaceHero(170, -140);
+		Enter("area8", s => s.money = 25);
+		PlaceHero(270, -290);
 		WaitFor(() => Scene == "CombatScene");
 		Vector2 where = gs.state.roomStartLoc;
-		Assert.Equal("Town", gs.levelAfterCombat);
+		Assert.Equal("area8", gs.levelAfterCombat);
 		driver.Wait(62);
 		Keys("s", "s", "l");
-		Arrive("Town");
+		Arrive("area8");
 		Assert.Equal(23, gs.state.money);
 		Assert.Equal((Vector3)where, Hero.transform.position);
 		Assert.True(Hero.GetComponent<scrPlayerMovement>().isFleeing());
 	}
 
 	[Fact]
-	public void TheOverworldBossIsGoneOnceItsLevelUpIsEarned() {
+	public void TownHoldsOnlyTheBossWhichIsGoneOnceItsLevelUpIsEarned() {
 		Enter("Town");
-		Assert.NotNull(GameObject.Find("boss scorpion"));
+		Assert.Equal("boss scorpion", Assert.Single(UnityEngine.Object.FindObjectsOfType<scrEnterCombat>()).name);
 		Enter("Town", s => s.enemyLevelUps[1] = true);
 		Assert.Null(GameObject.Find("boss scorpion"));
 	}
@@ -74,6 +74,15 @@ public class CombatTests : GameTest {
 		Assert.Equal(2f, Handler.getPlayerAtkMult());
 		Assert.Single(gs.state.breadInventory);
 		Assert.True(Handler.didUseAttackBread());
+	}
+
+	[Fact]
+	public void ItemWithAnEmptyBagQueuesNothing() {
+		Fight(0, 0, s => s.breadInventory.Clear());
+		Keys("s", "l", "l");
+		Assert.NotNull(GameObject.Find("item dialog"));
+		Keys("k");
+		Assert.Equal("Moves: 4", Screen("moves"));
 	}
 
 	[Fact]

@@ -38,7 +38,7 @@ public class CutsceneTests : GameTest {
 	[InlineData(0, "Haha! Such a funny joke, right?")]
 	[InlineData(1, "Sarah, that's been happening to me, too...")]
 	public void InTownSeventeenThenEighteenFollowTheFirstAnswerToSarah(int answer, string told) {
-		Enter("Town", s => s.lastCutsceneFinished = 16);
+		Enter("Town", s => { s.lastCutsceneFinished = 16; s.NPCDialogPoints[24] = 1; });
 		ReadDialogsUntil(() => gs.state.lastCutsceneFinished == 17);
 		Assert.Contains("What were you doing all day?", screen.ToString());
 		PlaceHero(-512, 400);
@@ -56,7 +56,7 @@ public class CutsceneTests : GameTest {
 	}
 
 	[Fact]
-	public void SevenDropsItsEnemiesOnlyAfterAFleeOtherwiseTheyAreJustThere() {
+	public void SevenDropsItsEnemiesOnlyAfterAFleeWithoutAFightOtherwiseTheyAreJustThere() {
 		Enter("area8", s => s.lastCutsceneFinished = 6);
 		Assert.NotNull(GameObject.Find("scorpion 1"));
 		Assert.Null(Find<scrCutscene7>());
@@ -66,20 +66,22 @@ public class CutsceneTests : GameTest {
 		SceneManager.LoadScene("area8");
 		Arrive("area8");
 		Assert.Null(GameObject.Find("scorpion 1"));
+		ReadDialogsUntil(() => !Hero.GetComponent<scrPlayerMovement>().isFleeing());
+		GameObject.Find("scorpion").transform.position = Hero.transform.position;
 		ReadDialogsUntil(() => gs.state.lastCutsceneFinished == 7);
+		Assert.Equal("area8", Scene);
 		Assert.NotNull(GameObject.Find("scorpion 1"));
-		Assert.Equal(3, System.Array.FindAll(UnityEngine.Object.FindObjectsOfType<scrEnterCombat>(), e => e.name.StartsWith("preEnemyOverworld")).Length);
+		Assert.Empty(System.Array.FindAll(UnityEngine.Object.FindObjectsOfType<scrEnterCombat>(), e => e.name.StartsWith("preEnemyOverworld")));
 	}
 
 	[Fact]
-	public void InArea8SixPansTheCameraAndEndsAtItsTriggerAndEightFollowsSeven() {
+	public void InArea8SixPansTheCameraAndEndsAtItsTriggerAndEightFollowsSevenInTheFight() {
 		Enter("area8", s => s.lastCutsceneFinished = 5);
 		ReadDialogsUntil(() => Vector3.Distance(Find<Camera>().transform.position, new Vector3(215, 418, -10)) < 4);
 		ReadDialogsUntil(() => Hero.GetComponent<scrPlayerMovement>().isInCutscene() == false);
 		PlaceHero(0, -96);
 		ReadDialogsUntil(() => gs.state.lastCutsceneFinished == 6);
-		Enter("area8", s => s.lastCutsceneFinished = 7);
-		Assert.Null(Find<scrCutscene9>());
+		Fight(0, 0, s => s.lastCutsceneFinished = 7, "area8");
 		ReadDialogsUntil(() => gs.state.lastCutsceneFinished == 8);
 		Assert.Contains("this is the combat screen", screen.ToString());
 	}

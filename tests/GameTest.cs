@@ -60,7 +60,7 @@ public abstract class GameTest : IDisposable {
 			if (firstDraw(new System.Random(seed))) return new System.Random(seed);
 	}
 
-	/// <summary>Starts a fight as an overworld enemy of the room does; group 3 of type 0 is two scorpions.</summary>
+	/// <summary>Starts a fight as the room's first overworld enemy does; group 3 of type 0 is two scorpions.</summary>
 	protected void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null, string room = "Town") {
 		Enter(room, prepare);
 		FightFromHere(enemyType, group, room);
@@ -71,11 +71,16 @@ public abstract class GameTest : IDisposable {
 		gs.state.roomStartLoc = new Vector2(-100, -150);
 		gs.levelAfterCombat = room;
 		gs.combatEnemyType = enemyType;
-		gs.combatEnemyID = enemyType;
+		gs.combatEnemyID = 0;
 		gs.inBossBattle = scrTextList.isBossEnemy(enemyType);
-		UnityEngine.Random.generator = Seed(r => r.Next(0, enemyType == 0 ? 4 : 1) == group);
 		SceneManager.LoadScene("CombatScene");
-		Arrive("CombatScene");
+		WaitFor(() => Scene == "CombatScene");
+		// On the fight's first frame the AI picks a goal among one (four draws), then the fight picks the group.
+		UnityEngine.Random.generator = Seed(r => {
+			for (int i = 0; i < 4; i++) r.Next(0, 1);
+			return r.Next(0, enemyType == 0 ? 4 : 1) == group;
+		});
+		driver.Wait(62);
 	}
 
 	/// <summary>Puts the hero somewhere and lets the physics notice it.</summary>

@@ -72,6 +72,8 @@ public class StartScreenTests : GameTest {
 		Assert.Equal(3, gs.state.LV);
 		Assert.True(gs.state.enemyLevelUps[1]);
 		Assert.Equal(new Vector3(-512, 350), PlayerPosition);
+		Assert.True(gs.Save());
+		Assert.Equal(1, gs.state.NPCDialogPoints[17]);
 	}
 
 	[Fact]

@@ -229,8 +229,9 @@ namespace UnityEngine {
 						|| f.IsDefined(typeof(SerializeField));
 					if (!serialized || f.IsNotSerialized || f.Name == "awoken" || f.Name == "started") continue;
 					object value = f.GetValue(from);
+					// dictionaries are not serialized, so a copy keeps the new one its initializer made
 					if (value is Object || value is IList || value == null || f.FieldType.IsValueType
-						|| value is string || f.FieldType.IsSerializable)
+						|| value is string || f.FieldType.IsSerializable && !(value is IDictionary))
 						f.SetValue(to, Remap(value, map));
 				}
 		}
