@@ -169,7 +169,7 @@ namespace Example {
 			Trigger(binoculars, 40, 40);
 			binoculars.Add<scrBinocularTrigger>();
 			// the puzzle by hand: coloured blocks and a plain one, each one push below its switch; the
-			// red and blue pushes teach the AI zone, yellow then green removes the wall
+			// coloured pushes teach the AI zone, yellow then green removes the wall
 			string[] colors = { "?", "R", "B", "Y", "G" };
 			for (int i = 0; i < colors.Length; i++) Switch(colors[i], -352 + 64 * i, 16, false);
 			for (int i = 0; i < colors.Length; i++) Block(colors[i], -352 + 64 * i, 0, i, false);
@@ -179,11 +179,12 @@ namespace Example {
 				.Add<scrSPHWallRemover>(w => { w.numPuzzle = 0; w.correctSequence = "YG"; });
 			Obj("banner", null, -224, 200).With<SpriteRenderer>().With<scrOneTimeAutoDepth>().Add<scrSwitchBannerCreator>();
 			Obj("escalator", null, -32, -96).With<scrEscalator>().Add<BoxCollider2D>(c => { c.size = new Vector2(32, 32); c.isTrigger = true; });
-			// the same puzzle in an AI zone: its finisher waits behind the AI gate
+			// the same puzzle in an AI zone, with a block of each colour taught: its finisher waits
+			// behind the AI gate, which the red and blue switches open
 			Switch("R", 64, 16, true);
 			Switch("B", 128, 16, true);
-			Block("R", 64, 0, 5, true);
-			Block("B", 128, 0, 6, true);
+			string[] taught = { "R", "B", "Y", "G" };
+			for (int i = 0; i < taught.Length; i++) Block(taught[i], 64 + 64 * i, 0, 5 + i, true);
 			Gate("AI gate", 96, 96, 96, true);
 			Wall("zone wall west", 40, 152, 16, 96);
 			Wall("zone wall east", 152, 152, 16, 96);

@@ -138,6 +138,12 @@ public abstract class scrSwitchPuzzleHandler : MonoBehaviour
 		{
 			sw.reset();
 		}
+
+		// The blocks go back too, or those still on the switches would press them again.
+		foreach (scrMovableBlock mb in FindObjectsOfType<scrMovableBlock>())
+		{
+			mb.reset();
+		}
 	}
 
 	public scrEscalator getOtherEscalatorMovingObj(GameObject currentEsc, GameObject go)

@@ -15,7 +15,7 @@ public class PuzzleTests : GameTest {
 	}
 
 	[Fact]
-	public void PushedBlocksPressTheirSwitchesTheGateOpensAndTheRightSequenceRemovesTheWall() {
+	public void PushedBlocksPressTheirSwitchesTheGateOpensTheRightSequenceRemovesTheWallAndTheZoneReplaysEveryPush() {
 		Enter("area8");
 		Assert.Equal(2, Find<grumbleAMP>().getCurrentSongNumber());
 		SolveByHand();
@@ -25,6 +25,9 @@ public class PuzzleTests : GameTest {
 		Assert.False(Named<BoxCollider2D>("wall").enabled);
 		Assert.Equal("BR0BB0BY0BG0", gs.state.puzzleAIKnowledge[0]);
 		Assert.Contains("preLearnBubble(Clone): learned", screen.ToString());
+		PlaceHero(96, -54);
+		WaitFor(() => gs.state.puzzleAICleared[0], 6000);
+		Assert.Equal(16, GameObject.Find("AI block G").transform.position.y);
 	}
 
 	[Fact]
@@ -99,15 +102,17 @@ public class PuzzleTests : GameTest {
 	}
 
 	[Fact]
-	public void OnlyTheRightFullSequenceCountsAWrongOneResetsAndTheGateFollowsItsSwitches() {
+	public void OnlyTheRightFullSequenceCountsAWrongOneResetsItsBlocksAndTheGateFollowsItsSwitches() {
 		Enter("area8");
-		scrSwitch yellow = Named<scrSwitch>("switch Y"), green = Named<scrSwitch>("switch G");
-		green.AIInteractWith();
-		yellow.AIInteractWith();
-		Assert.False(yellow.isPressed() || green.isPressed());
+		PushUp(-96);
+		PushUp(-160);
+		Assert.Equal(new Vector3(-96, 0), GameObject.Find("block G").transform.position);
 		Assert.True(Named<BoxCollider2D>("wall").enabled);
-		foreach (string color in new[] { "?", "R", "B", "Y", "G" }) Named<scrSwitch>("switch " + color).AIInteractWith();
+		// the yellow block ends its slide on its switch, so green again completes the sequence
+		PushUp(-96);
 		Assert.False(Named<BoxCollider2D>("wall").enabled);
+		Enter("area8");
+		foreach (string color in new[] { "?", "R", "B", "Y", "G" }) Named<scrSwitch>("switch " + color).AIInteractWith();
 		Assert.Null(GameObject.Find("gate bars"));
 		Find<scrSwitchPuzzleHandler>().ResetAll();
 		Assert.NotNull(GameObject.Find("gate bars"));
