@@ -111,7 +111,7 @@ namespace Example {
 			HouseStory(Door("front door", 320, -310, "Town", new Vector2(-512, 350), 180, true));
 		}
 
-		/// <summary>The town: the house's door, townsfolk, the bakery, Wendell, signs, chests, bread on the ground and the boss.</summary>
+		/// <summary>The town: the house's door, townsfolk, the bakery, Wendell, signs and chests.</summary>
 		static void Town() {
 			WorldRig(-800, 1200, -600, 1300, -512, 350);
 			scrMoveBetweenRooms houseDoor = Door("house door", -512, 400, "House", new Vector2(320, -280), 0, false);
@@ -128,12 +128,7 @@ namespace Example {
 			Chest(-600, 100, 1, "50");
 			Chest(-650, 100, 2, "Red Hot Beets");
 			Chest(-700, 100, 3, "Claws of Justice");
-			BreadPickup(Obj("bread", null, -500, 200), "Plain Old Bread");
-			BreadPickup(Obj("bread", null, -500, 150), "White Bread");
 			Wall("river", 0, -300, 1600, 32);
-			// Town and House bring every enemy back on each load, so Town holds only the boss, whose
-			// earned level keeps it gone
-			OverworldEnemy<scrBossOverworld>("boss scorpion", 500, -150, 1, 0).dontMove = true;
 			TownStory(houseDoor, ryker, maria);
 		}
 
@@ -156,8 +151,8 @@ namespace Example {
 
 		/// <summary>
 		/// The mountain area: a switch puzzle solved by hand (whose pushes are learned), its copy in an
-		/// AI zone that the hero solves from what was learned, binoculars, an escalator, an enemy and
-		/// the save point with world index 1.
+		/// AI zone that the hero solves from what was learned, binoculars, an escalator, an enemy, the
+		/// boss, bread on the ground and the save point with world index 1.
 		/// </summary>
 		static void Area8() {
 			WorldRig(-400, 450, -400, 1600, 0, -160);
@@ -165,6 +160,10 @@ namespace Example {
 			Area8Story();
 			SavePoint(-300, -160, 1);
 			OverworldEnemy<scrEnterCombat>("scorpion", 300, -300, 0, 0);
+			// the boss room that cutscene 14 shows; IDs 1 to 3 are cutscene 7's
+			OverworldEnemy<scrBossOverworld>("boss scorpion", 400, 1546, 1, 4).dontMove = true;
+			BreadPickup(Obj("bread", null, -150, -250), "Plain Old Bread");
+			BreadPickup(Obj("bread", null, -150, -300), "White Bread");
 			GameObject binoculars = Wall("binoculars", 0, -224, 16, 16);
 			Trigger(binoculars, 40, 40);
 			binoculars.Add<scrBinocularTrigger>();

@@ -37,9 +37,6 @@ public class AITests : GameTest {
 		Keys("l");
 		ReadDialog();
 		Assert.Contains("Hellloooooo? Were you even listening?", screen.ToString());
-		PlaceHero(-500, 212);
-		ReadDialog();
-		Assert.NotNull(GameObject.Find("bread"));
 		PlaceHero(-400, 240);
 		Keys("o");
 		WaitFor(() => Dialog.isCurrentlyInDialog());
@@ -108,7 +105,7 @@ public class AITests : GameTest {
 	public void InCombatTheAIRunsFromEnemyTypesFoughtTooRarely() {
 		Fight(0, 0, s => s.money = 50);
 		Keys("o");
-		Arrive("Town");
+		Arrive("area8");
 		Assert.Equal(45, gs.state.money);
 	}
 

@@ -36,14 +36,6 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void TownHoldsOnlyTheBossWhichIsGoneOnceItsLevelUpIsEarned() {
-		Enter("Town");
-		Assert.Equal("boss scorpion", Assert.Single(UnityEngine.Object.FindObjectsOfType<scrEnterCombat>()).name);
-		Enter("Town", s => s.enemyLevelUps[1] = true);
-		Assert.Null(GameObject.Find("boss scorpion"));
-	}
-
-	[Fact]
 	public void QueuedAttacksRunWhenFullDamageFollowsThePositionsAndTheEnemyHitsBack() {
 		Fight(0);
 		Assert.Equal(0, Find<grumbleAMP>().getCurrentSongNumber());
@@ -89,8 +81,8 @@ public class CombatTests : GameTest {
 	public void WinningLevelsUpFindsThePrizesAndWalksBackToTheRoom() {
 		Fight(0, 0, s => { for (int i = 0; i < 2; i++) s.addEnemyEncounter(new scrGameState.EnemyEncounter(0)); });
 		for (int i = 0; i < 4; i++) Attack(0);
-		ReadDialogsUntil(() => Scene == "Town");
-		Arrive("Town");
+		ReadDialogsUntil(() => Scene == "area8");
+		Arrive("area8");
 		string text = screen.ToString();
 		Assert.Contains("YOU WIN!", text);
 		Assert.Contains("game: Hey, you grew a level!", text);
@@ -136,9 +128,9 @@ public class CombatTests : GameTest {
 		ReadDialogsUntil(() => Scene == "StartScene");
 		Assert.DoesNotContain("Oh. He... he died...", screen.ToString());
 		Assert.Contains(Find<scrGameState>().loseGameAfterThatSnark, text => screen.ToString().Contains(text.Substring(5, 20)));
-		FightFromHere(0, 0, "Town");
+		FightFromHere(0, 0, "area8");
 		for (int i = 0; i < 4; i++) Attack(0);
-		ReadDialogsUntil(() => Scene == "Town");
+		ReadDialogsUntil(() => Scene == "area8");
 	}
 
 	[Fact]
@@ -207,14 +199,23 @@ public class CombatTests : GameTest {
 	}
 
 	[Fact]
-	public void ABossGivesAllItsPrizesAndItsLevelEvenWhenRarelyFought() {
-		Fight(1, 0, s => s.ATK = 100);
+	public void TheBossInArea8FightsWithCutscene15GivesAllItsPrizesAndItsLevelEvenWhenRarelyFoughtAndIsGone() {
+		Enter("area8", s => { s.ATK = 100; s.lastCutsceneFinished = 14; });
+		PlaceHero(400, 1500);
+		Keys("hold w 30");
+		Arrive("CombatScene");
+		ReadDialogsUntil(() => gs.state.lastCutsceneFinished == 15);
+		Assert.Contains("game: Oh, man, I'm brimming with excitement!\nYour first boss battle!", screen.ToString());
 		for (int i = 0; i < 4; i++) Attack(0);
-		ReadDialogsUntil(() => Scene == "Town");
+		ReadDialogsUntil(() => Scene == "area8");
+		Arrive("area8");
+		Assert.Null(GameObject.Find("boss scorpion"));
 		Assert.Equal(20, gs.state.money);
 		Assert.Equal("Claws of Justice", gs.state.collectedGloves[1].name);
 		Assert.Equal(2, gs.state.LV);
 		Assert.True(gs.state.enemyLevelUps[1]);
+		Enter("area8", s => s.enemyLevelUps[1] = true);
+		Assert.Null(GameObject.Find("boss scorpion"));
 	}
 
 	[Fact]

@@ -61,7 +61,7 @@ public abstract class GameTest : IDisposable {
 	}
 
 	/// <summary>Starts a fight as the room's first overworld enemy does; group 3 of type 0 is two scorpions.</summary>
-	protected void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null, string room = "Town") {
+	protected void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null, string room = "area8") {
 		Enter(room, prepare);
 		FightFromHere(enemyType, group, room);
 	}

@@ -115,11 +115,11 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void BreadOnTheGroundIsPickedUpOnTouchOrWithAFullBagEatenInPlace() {
-		Enter("Town", s => s.HP = 5);
-		PlaceHero(-500, 212);
+		Enter("area8", s => s.HP = 5);
+		PlaceHero(-150, -238);
 		Assert.Equal("Plain Old Bread", gs.state.breadInventory[1].name);
 		while (gs.state.breadInventory.Count < 9) gs.state.breadInventory.Add(scrGameState.breadItems["Yesterday's Bread"]);
-		PlaceHero(-500, 162);
+		PlaceHero(-150, -288);
 		Assert.Contains("bubble: EAT?", screen.ToString());
 		Keys("l");
 		driver.Wait(1);
