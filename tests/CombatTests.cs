@@ -94,7 +94,7 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void ABeatenEnemyStaysGoneOutsideTownAndTheHouse() {
-		Fight(0, 0, s => s.ATK = 100, "area8");
+		Fight(0, 0, s => s.ATK = 100);
 		for (int i = 0; i < 4; i++) Attack(0);
 		ReadDialogsUntil(() => Scene == "area8");
 		Arrive("area8");
@@ -128,7 +128,7 @@ public class CombatTests : GameTest {
 		ReadDialogsUntil(() => Scene == "StartScene");
 		Assert.DoesNotContain("Oh. He... he died...", screen.ToString());
 		Assert.Contains(Find<scrGameState>().loseGameAfterThatSnark, text => screen.ToString().Contains(text.Substring(5, 20)));
-		FightFromHere(0, 0, "area8");
+		FightFromHere(0, 0);
 		for (int i = 0; i < 4; i++) Attack(0);
 		ReadDialogsUntil(() => Scene == "area8");
 	}

@@ -81,7 +81,7 @@ public class CutsceneTests : GameTest {
 		ReadDialogsUntil(() => Hero.GetComponent<scrPlayerMovement>().isInCutscene() == false);
 		PlaceHero(0, -96);
 		ReadDialogsUntil(() => gs.state.lastCutsceneFinished == 6);
-		Fight(0, 0, s => s.lastCutsceneFinished = 7, "area8");
+		Fight(0, 0, s => s.lastCutsceneFinished = 7);
 		ReadDialogsUntil(() => gs.state.lastCutsceneFinished == 8);
 		Assert.Contains("this is the combat screen", screen.ToString());
 	}

@@ -60,16 +60,16 @@ public abstract class GameTest : IDisposable {
 			if (firstDraw(new System.Random(seed))) return new System.Random(seed);
 	}
 
-	/// <summary>Starts a fight as the room's first overworld enemy does; group 3 of type 0 is two scorpions.</summary>
-	protected void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null, string room = "area8") {
-		Enter(room, prepare);
-		FightFromHere(enemyType, group, room);
+	/// <summary>Starts a fight as area8's first overworld enemy does; group 3 of type 0 is two scorpions.</summary>
+	protected void Fight(int enemyType, int group = 0, Action<scrGameState.GameState> prepare = null) {
+		Enter("area8", prepare);
+		FightFromHere(enemyType, group);
 	}
 
-	/// <summary>Starts that fight from the state the game holds now, returning to the room.</summary>
-	protected void FightFromHere(int enemyType, int group, string room) {
+	/// <summary>Starts that fight from the state the game holds now, returning to area8.</summary>
+	protected void FightFromHere(int enemyType, int group) {
 		gs.state.roomStartLoc = new Vector2(-100, -150);
-		gs.levelAfterCombat = room;
+		gs.levelAfterCombat = "area8";
 		gs.combatEnemyType = enemyType;
 		gs.combatEnemyID = 0;
 		gs.inBossBattle = scrTextList.isBossEnemy(enemyType);
