@@ -36,6 +36,8 @@ namespace Example {
 			soundsSeen = 0;
 			scene = music = camera = player = null;
 			Engine.Start(sceneName);
+			scrGameState gameState = UnityEngine.Object.FindObjectOfType<scrGameState>();
+			if (sceneName != "StartScene" && gameState != null) gameState.state.levelPlayed = sceneName; // as a door sets it
 			Observe();
 			Flush();
 		}

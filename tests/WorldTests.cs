@@ -162,17 +162,17 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void TheSavePointSavesAfterItsAnimationAndLoadGameBringsTheRoomBack() {
-		Enter("House", s => s.money = 33);
-		PlaceHero(512, -64);
-		Keys("l", "wait 100");
+		Start("area8"); // started by name, as the README offers
+		gs.state.money = 33;
+		Keys("wait 70", "hold a 108", "l", "wait 100");
 		Assert.True(File.Exists(SavePath));
 		Start("StartScene");
 		driver.Wait(70);
 		Keys("s", "l");
-		WaitFor(() => Scene == "House");
+		WaitFor(() => Scene == "area8");
 		driver.Wait(1);
 		Assert.Equal(33, gs.state.money);
-		Assert.Equal(new Vector3(511, -60), Hero.transform.position);
+		Assert.Equal(new Vector3(-301, -156), Hero.transform.position);
 	}
 
 	[Fact]
