@@ -78,16 +78,17 @@ public class scrAILogicHandler : MonoBehaviour
             }
         }
 
-        res.AddRange(requestItemCommands(numTurns, gs.state.HP, null));
+        res.AddRange(requestItemCommands(numTurns, gs.state.HP, null, new List<int>(res)));
 
         return res;
     }
 
     /// <summary>
     /// Recurses once per turn, simulating HP after each proposed item (capped at MAX_HP) so later
-    /// picks use the interval for the healed value.
+    /// picks use the interval for the healed value. Inventory slots in breadPositionsTaken are
+    /// already proposed and are skipped; each slot proposed here is added to it.
     /// </summary>
-    public List<int> requestItemCommands(int numTurns, int HP, scrGameState.BreadItem breadOnGround)
+    public List<int> requestItemCommands(int numTurns, int HP, scrGameState.BreadItem breadOnGround, List<int> breadPositionsTaken = null)
     {
         if (numTurns == 0)
         {
@@ -132,15 +133,16 @@ public class scrAILogicHandler : MonoBehaviour
                     // -1 marks picking up the item on the ground instead of using an inventory
                     // slot; the ground item is then cleared so it is only counted once.
                     res.Add(-1);
-                    res.AddRange(requestItemCommands(numTurns - 1, Mathf.Min(gs.state.MAX_HP, HP + breadUsageCounters[i].getItem().health), null));
+                    res.AddRange(requestItemCommands(numTurns - 1, Mathf.Min(gs.state.MAX_HP, HP + breadUsageCounters[i].getItem().health), null, breadPositionsTaken));
                     break;
                 }
 
-                int breadPos = gs.state.hasBreadItem(breadUsageCounters[i].getItem());
+                int breadPos = gs.state.hasBreadItem(breadUsageCounters[i].getItem(), breadPositionsTaken);
                 if (breadPos != -1)
                 {
                     res.Add(breadPos);
-                    res.AddRange(requestItemCommands(numTurns - 1, Mathf.Min(gs.state.MAX_HP, HP + breadUsageCounters[i].getItem().health), breadOnGround));
+                    breadPositionsTaken?.Add(breadPos);
+                    res.AddRange(requestItemCommands(numTurns - 1, Mathf.Min(gs.state.MAX_HP, HP + breadUsageCounters[i].getItem().health), breadOnGround, breadPositionsTaken));
                     break;
                 }
             }
@@ -276,7 +278,7 @@ public class scrAILogicHandler : MonoBehaviour
             {
                 // Past the end of a shorter encounter, the index wraps around that encounter's
                 // recorded positions.
-                attackPosition = en.getPositions()[(targetTurn + 1) % en.getPositions().Count];
+                attackPosition = en.getPositions()[targetTurn % en.getPositions().Count];
             }
             else
             {

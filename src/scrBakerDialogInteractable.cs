@@ -45,6 +45,7 @@ public class scrBakerDialogInteractable : scrDialogInteractable
 				if (bread.cost > gs.state.money)
 				{
 					additionalDialog("SELF:I don't have enough money for the " + bread.name + "...&Aidan:Never mind, sorry...");
+					pointInConvo = -1;
 				}
 				else
 				{

@@ -62,8 +62,8 @@ public class scrBedHeal : scrPickupInteractable {
 				// Reverse of the fade out: 0 climbs back to 1 as fadeBackTimer drains.
 				this.camShader.screenFade = (FADE_MAX -this.fadeBackTimer) / FADE_MAX;
 			} else if (!this.shookEnough) {
-				// The shake component is added once and reused on later frames; the camera stops
-				// tracking the player while she shakes.
+				// The shake component is added once per heal and reused on later frames; the camera
+				// stops tracking the player while she shakes.
 				if (playerMove.gameObject.GetComponent<scrShakeUntilMax>() == null) {
 					playerMove.gameObject.AddComponent<scrShakeUntilMax>();
 					FindObjectOfType<scrCameraMovement>().setCamTargetPlayer(false);
@@ -72,6 +72,8 @@ public class scrBedHeal : scrPickupInteractable {
 					this.shookEnough = true;					
 					playerMove.gameObject.GetComponent<scrShakeUntilMax>().stopShaking();
 					playerMove.gameObject.GetComponent<scrShakeUntilMax>().enabled = false;
+					// Removed, so the next heal adds a fresh one that starts from no shake.
+					Destroy(playerMove.gameObject.GetComponent<scrShakeUntilMax>());
 					this.playerAnim.SetBool("sleeping", false);
 					this.playerAnim.SetBool("flailing", true);
 					// Moved 32 units left so she lands beside the bed rather than on it.

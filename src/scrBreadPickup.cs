@@ -34,7 +34,7 @@ public class scrBreadPickup : scrPickupInteractable {
 	void OnTriggerEnter2D (Collider2D other) { OnTriggerStay2D (other); }
 	
 	void OnTriggerStay2D (Collider2D other) {
-		if (other.gameObject.tag.Equals ("Player") && !dialogHandler.isCurrentlyInDialog()) {
+		if (other.gameObject.tag.Equals ("Player") && (dialogHandler == null || !dialogHandler.isCurrentlyInDialog())) {
 			// The bag holds 9; below that, pickup is automatic on contact with no key press.
 			if (gs.state.breadInventory.Count < 9) {
 				InteractWith();

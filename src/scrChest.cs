@@ -25,7 +25,7 @@ public class scrChest : scrPickupInteractable {
 		// this is an ugly AF bit of code, but after an item is acquired, the player control should resume;
 		// the couple frames in which it's running afterwards will still serve as a delay though, so
 		// it should look ok in the end
-		if (displayItem != null && gs.state.openedChests[this.savableIndex] && !dialogHandler.isCurrentlyInDialog()) {
+		if (displayItem != null && (this.savableIndex == -1 || gs.state.openedChests[this.savableIndex]) && !dialogHandler.isCurrentlyInDialog()) {
 			Destroy(displayItem);
 			// With a full bag the bread is dropped just below the chest instead of being lost.
 			if (scrGameState.breadItems.ContainsKey(this.itemName) && gs.state.breadInventory.Count == 9) {

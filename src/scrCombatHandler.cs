@@ -258,13 +258,10 @@ public class scrCombatHandler : scrPauseable {
 	}
 
 	/// <summary>
-	/// Only enemies leave the list. The player object is just deactivated.
+	/// The target is just deactivated. A dead enemy stays in the list, so its index still matches
+	/// its encounter and its turn, and the level-up after a win still counts it.
 	/// </summary>
 	public void kill(scrCombatChar target) {
-		if (!target.Equals(player)) {
-			enemies.Remove((scrEnemy)target);
-		}
-
 		target.gameObject.SetActive(false);
 	}
 

@@ -99,6 +99,8 @@ public class scrCutscene0 : scrCutscene
                     shookEnough = true;
                     playerMove.gameObject.GetComponent<scrShakeUntilMax>().stopShaking();
                     playerMove.gameObject.GetComponent<scrShakeUntilMax>().enabled = false;
+                    // Removed, so a later shake (the bed's) starts from a fresh one.
+                    Destroy(playerMove.gameObject.GetComponent<scrShakeUntilMax>());
                     playerAnim.SetBool("sleeping", false);
                     playerAnim.SetBool("flailing", true);
                     playerMove.gameObject.transform.position = transform.position + new Vector3(-32, 0);

@@ -289,6 +289,11 @@ public class scrDialogHandler : MonoBehaviour {
                     break;
                 } 
             }
+            // With no colon left, the chunk has no speaker and is laid out as an unnamed line.
+            if (index == oldIndex)
+            {
+                dialogNames.Add(string.Empty);
+            }
 
             for (int i = index; i < stringLength; i++)
             {

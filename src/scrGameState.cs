@@ -359,7 +359,9 @@ public class scrGameState : scrTextList {
       }
 
       foreach (scrMovableBlock block in currentBlocks) {
-        blockIDToNewPositions[block.blockID] = block.transform.position;
+        if (block.blockID != -1) {
+          blockIDToNewPositions[block.blockID] = block.transform.position;
+        }
       }
     }
 
@@ -881,9 +883,9 @@ public class scrGameState : scrTextList {
       }
     }
 
-    public int hasBreadItem(BreadItem bread) {
+    public int hasBreadItem(BreadItem bread, List<int> slotsTaken = null) {
       for (int i = 0; i < breadInventory.Count; i++) {
-        if (breadInventory[i].Equals(bread)) {
+        if (breadInventory[i].Equals(bread) && (slotsTaken == null || !slotsTaken.Contains(i))) {
           return i;
         }
       }

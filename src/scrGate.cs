@@ -29,6 +29,10 @@ public class scrGate : MonoBehaviour {
 	}
 
 	public void switchPressed(){
+		// A switch may report before this Start ran, so it is called by hand to fill the list.
+		if(!started){
+			Start();
+		}
 		foreach(scrSwitch swi in switches){
 			if(!swi.isPressed()){
 				if(gateIsOpen){
@@ -41,7 +45,6 @@ public class scrGate : MonoBehaviour {
 	}
 
 	private void openGate(){
-		// A switch may report before this Start ran, so it is called by hand to fill the list.
 		if(!started){
 			Start();
 		}

@@ -73,7 +73,7 @@ public class scrMovableBlock : scrInteractable
 		
 		// A saved position replaces the scene position once, then is marked with the (-9999,
 		// -9999) sentinel so the next load keeps the scene position.
-		if (gs.blockIDToNewPositions.Count > blockID)
+		if (blockID != -1 && gs.blockIDToNewPositions.Count > blockID)
 		{
 			Vector3 newPos = gs.blockIDToNewPositions[blockID];
 			

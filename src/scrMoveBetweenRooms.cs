@@ -68,7 +68,7 @@ public class scrMoveBetweenRooms : scrPickupInteractable {
 
 	protected void OnTriggerStay2D (Collider2D other) {
 		if (other.gameObject.tag == "Player" && 
-		    !dialogHandler.isCurrentlyInDialog() &&
+		    (dialogHandler == null || !dialogHandler.isCurrentlyInDialog()) &&
 		    !this.enterOnTrigger) {
 			nextToChar = true;
 			enableExclamation ();

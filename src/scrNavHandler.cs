@@ -150,9 +150,9 @@ public class scrNavHandler : scrPauseable {
                     pauseTimeAfter -= Time.deltaTime;
                 }
                 else {
-                    // When the list holds MAX_GOALS_TO_STORE (5), its last entry is removed before
+                    // When the list holds MAX_GOALS_TO_STORE (5), its oldest entry is removed before
                     // adding, so it never grows past 5.
-                    if (lastAchievedGoals.Count == MAX_GOALS_TO_STORE) lastAchievedGoals.RemoveAt(lastAchievedGoals.Count - 1);
+                    if (lastAchievedGoals.Count == MAX_GOALS_TO_STORE) lastAchievedGoals.RemoveAt(0);
 
                     // This must run before permanentGoal is cleared and the next goal is picked,
                     // because setCurrentGoal would hand back the permanent goal again.
@@ -393,7 +393,7 @@ public class scrNavHandler : scrPauseable {
         else {
             // Outside a zone, the unreachable goal is recorded like a reached one before the next
             // goal is chosen.
-            if (lastAchievedGoals.Count == MAX_GOALS_TO_STORE) lastAchievedGoals.RemoveAt(lastAchievedGoals.Count - 1);
+            if (lastAchievedGoals.Count == MAX_GOALS_TO_STORE) lastAchievedGoals.RemoveAt(0);
 
             lastAchievedGoals.Add(currentGoal);
             setCurrentGoal();

@@ -255,6 +255,7 @@ public class scrPauseMenu : MonoBehaviour {
 
 		isPaused = false;
 		isSimplePaused = false;
+		isInteractingWithItem = false;
 	}
 
 	public void pauseGame(){

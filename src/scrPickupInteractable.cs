@@ -39,7 +39,7 @@ public abstract class scrPickupInteractable : scrInteractable {
 
 	protected void OnTriggerStay2D (Collider2D other) {
 		// No prompt while dialog is open, so the interact key is left to the dialog.
-		if (other.gameObject.tag == "Player" && !dialogHandler.isCurrentlyInDialog()) {
+		if (other.gameObject.tag == "Player" && (dialogHandler == null || !dialogHandler.isCurrentlyInDialog())) {
 			nextToChar = true;
 			enableExclamation ();
 		}

@@ -129,7 +129,7 @@ public class scrPlayerCombat : scrCombatChar
                         gs.PlaySound("Menu_Move");
                     }
                 }
-                else if (currentScreen == screen.ITEM && itemSelected != gs.state.breadInventory.Count - 1)
+                else if (currentScreen == screen.ITEM && itemSelected < gs.state.breadInventory.Count - 1)
                 {
                     itemSelected++;
                     gs.PlaySound("Menu_Move");
@@ -147,7 +147,7 @@ public class scrPlayerCombat : scrCombatChar
                         {
                             // Moving left onto a new enemy lands on its last position, so
                             // left/right walks through positions continuously across enemies.
-                            whichPosition = handler.getEnemyList()[enemySelected].attackableRelativePositions.Length - 1;
+                            whichPosition = handler.getEnemyList()[newEnemySelected].attackableRelativePositions.Length - 1;
                             gs.PlaySound("Menu_Move");
                         }
                         enemySelected = newEnemySelected;

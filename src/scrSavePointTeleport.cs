@@ -55,7 +55,7 @@ public class scrSavePointTeleport : scrPickupInteractable {
 			if (Input.GetKeyDown (scrGeneralMethods.UP_KEY) && itemSelected > 0) { itemSelected --; }
 			if (Input.GetKeyDown (scrGeneralMethods.DOWN_KEY) && itemSelected < savePointsVisited.Count - 1) { itemSelected ++; }
 
-			if (Input.GetKeyDown (scrGeneralMethods.INTERACT_KEY)) { // teleport
+			if (Input.GetKeyDown (scrGeneralMethods.INTERACT_KEY) && savePointsVisited.Count > 0) { // teleport
 				activated = false;
 				gs.UnPauseAll();
 				dialogToBePlacedOnCamera.SetActive(false);
@@ -121,7 +121,7 @@ public class scrSavePointTeleport : scrPickupInteractable {
 	public void OnTriggerEnter2D (Collider2D other) { OnTriggerStay2D (other); }
 	protected void OnTriggerStay2D (Collider2D other) {
 		if (other.gameObject.tag == "Player" && 
-		    !dialogHandler.isCurrentlyInDialog() &&
+		    (dialogHandler == null || !dialogHandler.isCurrentlyInDialog()) &&
 		    !isNarratorHandActive()) {
 			nextToChar = true;
 			enableExclamation ();

@@ -151,7 +151,7 @@ public class AITests : GameTest {
 	}
 
 	[Fact]
-	public void TheAIFleesBelowThreeFightsAndAttacksTheMostCommonPositionLaterOnesWinningTies() {
+	public void TheAIFleesBelowThreeFightsAttacksTheMostCommonPositionLaterOnesWinningTiesAndProposesEachBreadOnce() {
 		Fight(0, 0, s => {
 			s.addEnemyEncounter(new scrGameState.EnemyEncounter(0, new List<int> { 0, 2 }));
 			s.addEnemyEncounter(new scrGameState.EnemyEncounter(0, new List<int> { 2, 1 }));
@@ -160,6 +160,12 @@ public class AITests : GameTest {
 		Assert.Empty(logic.requestCombatCommands(2));
 		gs.state.addEnemyEncounter(new scrGameState.EnemyEncounter(0, new List<int> { 0, 1, 1 }));
 		Assert.Equal(new List<int> { 0, 0, 0, 1 }, logic.requestCombatCommands(2));
+		// Past a shorter fight's end its positions start over: turn 3 of a three-turn fight is its turn 0.
+		Assert.Equal(new List<int> { 0, 0, 0, 1, 0, 1, 0, 0 }, logic.requestCombatCommands(4));
 		Assert.Empty(logic.requestItemCommands(2));
+		gs.state.HP = 10;
+		gs.state.breadInventory.Add(scrGameState.breadItems["Plain Old Bread"]);
+		foreach (int hp in new[] { 10, 20 }) Use(gs.state.itemsUsedInCombat, 3, "Plain Old Bread", hp);
+		Assert.Equal(new List<int> { 1 }, logic.requestItemCommands(2));
 	}
 }

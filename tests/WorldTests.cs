@@ -78,6 +78,7 @@ public class WorldTests : GameTest {
 		Assert.Contains("I don't have enough money for the Gus's Bread...", screen.ToString());
 		TalkToGus(3);
 		Assert.Contains("I don't want to buy any bread, sorry.", screen.ToString());
+		Assert.DoesNotContain("dialog: Never mind...", screen.ToString());
 		while (gs.state.breadInventory.Count < 9) gs.state.breadInventory.Add(scrGameState.breadItems["White Bread"]);
 		TalkToGus(0);
 		Assert.Contains("I can't carry any more...", screen.ToString());
@@ -140,7 +141,9 @@ public class WorldTests : GameTest {
 		Assert.Empty(gs.state.breadInventory);
 		Keys("w", "d", "l", "s", "l", "l", "wait 2");
 		Assert.Contains("glove: Claws of Justice", screen.ToString());
-		Keys("k");
+		Keys("l", "space", "space", "wait 2");
+		Assert.Null(GameObject.Find("item box"));
+		Keys("l", "k");
 		Assert.False(Find<scrPauseMenu>().isTheGamePaused());
 		gs.setInAIMode(true);
 		Keys("space", "wait 2");
@@ -158,6 +161,12 @@ public class WorldTests : GameTest {
 		WaitFor(() => !Hero.GetComponent<scrPlayerMovement>().isInCutscene());
 		Assert.Equal(25, gs.state.HP);
 		Assert.Contains("Powerup", Engine.soundsPlayed);
+		PlaceHero(200, -64);
+		PlaceHero(96, -64);
+		Keys("l", "wait 400");
+		Assert.True(Hero.GetComponent<scrPlayerMovement>().isInCutscene(), "a second sleep waits for the shaking too");
+		for (int i = 0; i < 12; i++) Keys("d", "wait 5");
+		WaitFor(() => !Hero.GetComponent<scrPlayerMovement>().isInCutscene());
 	}
 
 	[Fact]
@@ -196,8 +205,13 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void TheTeleportListsTheOtherSavePointsAndTheHandCarriesTheHeroThere() {
-		Enter("House", s => s.lastCutsceneFinished = 14);
+		Enter("House", s => { s.lastCutsceneFinished = 14; s.savePointsVisited[1] = false; });
 		PlaceHero(560, -64);
+		Keys("l");
+		ReadDialog();
+		Keys("wait 2", "l", "wait 30", "k");
+		Assert.Null(Find<scrNarratorHand>());
+		gs.state.savePointsVisited[1] = true;
 		Keys("l");
 		ReadDialog();
 		Keys("wait 2");
