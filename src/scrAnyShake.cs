@@ -24,8 +24,8 @@ public class scrAnyShake : scrPauseable {
             shakeTimer -= Time.deltaTime;
             // The level is cast to int before picking the offset, so a level below 1 gives no
             // visible shake and offsets are whole units.
-            transform.position = originalPos + new Vector3(Random.Range(-(int)maxShake, (int)maxShake), 
-                                                        Random.Range(-(int)maxShake, (int)maxShake),
+            transform.position = originalPos + new Vector3(Random.Range(-(int)maxShake, (int)maxShake + 1), 
+                                                        Random.Range(-(int)maxShake, (int)maxShake + 1),
                                                         0f);
         }
         else if (maxShake > 0)
@@ -39,9 +39,9 @@ public class scrAnyShake : scrPauseable {
     // Easier way to shake
     public void Shake(float level, float time)
     {
-        // Capturing the position here means a second Shake while shaking takes the jittered spot
-        // as its new rest position.
-        originalPos = transform.position;
+        // The rest position is taken only when no shake is running or waiting to reset, so a
+        // second Shake keeps the first one's rest position rather than a jittered spot.
+        if (maxShake <= 0) originalPos = transform.position;
         maxShake = level;
         shakeTimer = time;
     }

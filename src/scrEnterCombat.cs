@@ -163,7 +163,7 @@ public class scrEnterCombat : scrMoveBetweenRooms {
 		rb.AddForce(dir);
 
 		float dist = Vector3.Distance(scrGeneralMethods.getColliderCenter(myCollider), path.vectorPath[currentWaypoint]);
-		if (currentWaypoint == path.vectorPath.Count) {
+		if (currentWaypoint == path.vectorPath.Count - 1) {
 			if (dist < 2.0f) {
 				currentWaypoint++;
 			}

@@ -540,12 +540,13 @@ public class scrGameState : scrTextList {
       XmlSerializer s = new XmlSerializer(typeof(GameState));
       try {
 
-        // FileMode.Create overwrites any earlier save.
-        FileStream f = new System.IO.FileStream(System.IO.Path.Combine(
+        // FileMode.Create overwrites any earlier save. The using block closes the file even when
+        // serializing throws.
+        using (FileStream f = new System.IO.FileStream(System.IO.Path.Combine(
               Application.persistentDataPath, "theSecondMindSave.xml"),
-            FileMode.Create);
-        s.Serialize(f, state);
-        f.Close();
+            FileMode.Create)) {
+          s.Serialize(f, state);
+        }
 
       } catch (Exception e) {
         Debug.Log("Oops! Couldn't save! You... should "
@@ -564,16 +565,16 @@ public class scrGameState : scrTextList {
 
         XmlSerializer s = new XmlSerializer(typeof(GameState));
 
-        System.IO.FileStream f = new System.IO.FileStream( //Uh oh, it's "f!"
+        // The using blocks close the reader and the file even when deserializing throws.
+        using (System.IO.FileStream f = new System.IO.FileStream( //Uh oh, it's "f!"
             System.IO.Path.Combine(Application.persistentDataPath,
-              "theSecondMindSave.xml"), FileMode.Open);
+              "theSecondMindSave.xml"), FileMode.Open))
         // Prohibits DTDs and sets no resolver, so the reader refuses DTD content and does not
         // fetch external entities.
-        XmlReader reader = XmlReader.Create(f, new XmlReaderSettings {
-            DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
-        state = s.Deserialize(reader) as GameState;
-
-        f.Close();
+        using (XmlReader reader = XmlReader.Create(f, new XmlReaderSettings {
+            DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null })) {
+          state = s.Deserialize(reader) as GameState;
+        }
 
         // Dialog progress is restored from the loaded state back into the text list.
         NPCDialogPoints = state.NPCDialogPoints;

@@ -21,7 +21,7 @@ public class scrInvisibleWhenInAI : MonoBehaviour {
         gs = FindObjectOfType<scrGameState>();
         sr = GetComponent<SpriteRenderer>();
         mr = GetComponent<MeshRenderer>();
-        setVisible(gs.isInAIMode());
+        setVisible(!gs.isInAIMode());
         dialogHandler = FindObjectOfType<scrDialogHandler>();
     }
 

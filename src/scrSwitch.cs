@@ -58,8 +58,9 @@ public class scrSwitch : scrAutoPickupInteractable
 	{
 		if (checkTriggerStay)
 		{
-			checkTriggerStay = false;
 			OnTriggerEnter2D (other);
+			// Only a press uses the flag up, so a collider that doesn't match leaves it for the block.
+			checkTriggerStay = !pressed;
 		}
 	}
 	
