@@ -45,9 +45,6 @@ public class scrGate : MonoBehaviour {
 	}
 
 	private void openGate(){
-		if(!started){
-			Start();
-		}
 		transform.GetChild(0).gameObject.SetActive(false);
 		gateIsOpen = true;
 		gs.PlaySound(openSoundName);
@@ -57,9 +54,6 @@ public class scrGate : MonoBehaviour {
 	}
 
 	private void closeGate(){
-		if(!started){
-			Start();
-		}
 		transform.GetChild(0).gameObject.SetActive(true);
 		gateIsOpen = false;
 		gs.PlaySound(closeSoundName);
