@@ -112,7 +112,7 @@ public class scrAIDialogHandler : MonoBehaviour {
 
 	private scrGameState.BreadItem getBreadToBuy(int priority) {
 		// An inventory holding 9 breads buys nothing.
-		if (gs.state.breadInventory.Count == 9 || priority > 3) {
+		if (gs.state.breadInventory.Count == scrGameState.MAX_BREAD_HELD || priority > 3) {
 			return null;
 		}
 		scrGameState.ItemUsageHolder usageHolder;
@@ -142,7 +142,7 @@ public class scrAIDialogHandler : MonoBehaviour {
 			highestUsage = secondHighest;
 		}
 		// At least 5 usages are needed; the interval's first bread counter then decides the bread.
-		if (highestUsage.getNumUsages () >= 5) {
+		if (highestUsage.getNumUsages () >= scrAILogicHandler.MIN_BREAD_USAGES_TO_CONSIDER) {
 			return highestUsage.getBreadUsageCounters ()[0].getItem ();
 		}
 		return null;

@@ -31,7 +31,7 @@ public class scrBakerDialogInteractable : scrDialogInteractable
 			if (handler.getCurrentQuestionChoice() != handler.getMaxQuestionChoices())
 			{
 				// The bread inventory holds at most 9 items.
-				if (gs.state.breadInventory.Count == 9)
+				if (gs.state.breadInventory.Count == scrGameState.MAX_BREAD_HELD)
 				{
 					additionalDialog("SELF:I can't carry any more...&Aidan:Never mind, sorry...");
 					pointInConvo = -1;

@@ -36,7 +36,7 @@ public class scrBreadPickup : scrPickupInteractable {
 	void OnTriggerStay2D (Collider2D other) {
 		if (other.gameObject.tag.Equals ("Player") && (dialogHandler == null || !dialogHandler.isCurrentlyInDialog())) {
 			// The bag holds 9; below that, pickup is automatic on contact with no key press.
-			if (gs.state.breadInventory.Count < 9) {
+			if (gs.state.breadInventory.Count < scrGameState.MAX_BREAD_HELD) {
 				InteractWith();
 			}
 			else {
@@ -65,7 +65,7 @@ public class scrBreadPickup : scrPickupInteractable {
 	public override void AIInteractWith() {
 		// if there's too much food in the bag, dump one of the breads
 		// else, accept the food
-		if (gs.state.breadInventory.Count < 9) {
+		if (gs.state.breadInventory.Count < scrGameState.MAX_BREAD_HELD) {
 			InteractWith();
 		}
 		else {

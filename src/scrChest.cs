@@ -28,7 +28,7 @@ public class scrChest : scrPickupInteractable {
 		if (displayItem != null && (this.savableIndex == -1 || gs.state.openedChests[this.savableIndex]) && !dialogHandler.isCurrentlyInDialog()) {
 			Destroy(displayItem);
 			// With a full bag the bread is dropped just below the chest instead of being lost.
-			if (scrGameState.breadItems.ContainsKey(this.itemName) && gs.state.breadInventory.Count == 9) {
+			if (scrGameState.breadItems.ContainsKey(this.itemName) && gs.state.breadInventory.Count == scrGameState.MAX_BREAD_HELD) {
 				((GameObject)Instantiate(Resources.Load ("preBread"), this.transform.position + (Vector3) GetComponent<BoxCollider2D>().offset + new Vector3(0, -10f), Quaternion.identity)).GetComponent<scrBreadPickup>().breadName = this.itemName;
 			}
 		}

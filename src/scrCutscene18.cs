@@ -165,15 +165,15 @@ public class scrCutscene18 : scrCutscene {
 					dialogHandler.applyAIModeChanges();
 				} else if(dialogChoices[0] == 0 || dialogChoices[0] == 2) {
 					if(dialogChoices.Count == 2) {
-						// 999 marks an answer given by AI mode rather than a picked option.
-						if(dialogChoices[1] == 999)
+						// AI_DIALOG_CHOICE marks an answer given by AI mode rather than a picked option.
+						if(dialogChoices[1] == scrDialogHandler.AI_DIALOG_CHOICE)
 							gs.displayDialog(gs.C18_JOKE_QUESTION_AI_ANSWER, scrGeneralMethods.getDialogOption());
 						else
 							gs.displayDialog(scrTextList.C18_JOKE_CONVO, scrGeneralMethods.getDialogOption());
 						
 						dialogHandler.applyAIModeChanges();
 					} else if(dialogChoices.Count == 3 && !mariaNext) {
-						if(dialogChoices[2] == 999)
+						if(dialogChoices[2] == scrDialogHandler.AI_DIALOG_CHOICE)
 							gs.displayDialog(gs.C18_JOKE_CONVO_AI_ANSWER, scrGeneralMethods.getDialogOption());
 						else
 							gs.displayDialog(gs.C18_JOKE_CONVO_ANSWER, scrGeneralMethods.getDialogOption());

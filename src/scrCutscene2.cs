@@ -43,8 +43,8 @@ public class scrCutscene2 : scrCutscene {
 				playerMove.setLastDirection(0);
 				
 				int choice = FindObjectOfType<scrDialogHandler>().getLastChoiceNum();
-				// 999 marks an AI mode answer; it uses the fourth reply, at index 3.
-				if(choice == 999) 
+				// An AI mode answer uses the fourth reply, at index 3.
+				if(choice == scrDialogHandler.AI_DIALOG_CHOICE) 
 					choice = 3;
 				
 				gs.displayDialog(gs.cutscene2Choices[choice], scrGeneralMethods.getDialogOption());

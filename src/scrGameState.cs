@@ -512,7 +512,7 @@ public class scrGameState : scrTextList {
 
       // Messages containing "?" are dropped, so they are never added to puzzle knowledge and never
       // shown.
-      if (whatToDo.Contains("?")) {
+      if (whatToDo.Contains(scrGeneralMethods.UNKNOWN)) {
         return;
       }
 
