@@ -616,9 +616,10 @@ public class scrDialogHandler : MonoBehaviour {
                 return;
             }
 
-            // Indicator moves down 14 units for each option, starting 94 units below the box.
+            // Indicator sits 3 units right of the text and moves down 14 units for each option,
+            // starting 94 units below the box.
             questionChoiceIndicator.transform.position = 
-                            new Vector3 (this.transform.position.x + originalOffset.x + TEXT_FAST_SPEED, 
+                            new Vector3 (this.transform.position.x + originalOffset.x + 3, 
                                          this.transform.position.y - 94 - currentQuestionChoice*14);
 
             if (Input.GetKeyDown(scrGeneralMethods.UP_KEY) && currentQuestionChoice != 0)
