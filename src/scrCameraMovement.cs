@@ -39,15 +39,15 @@ public class scrCameraMovement : MonoBehaviour
     {
         // Starting from the current position keeps the camera still when it is not targeting the
         // player.
-        float newPosX = (float)this.transform.position.x;
-        float newPosY = (float)this.transform.position.y;
+        float newPosX = this.transform.position.x;
+        float newPosY = this.transform.position.y;
 
         
         //Make sure it doesn't go out of bounds
         if (shouldTargetPlayer)
         {
-            newPosX = (float)playerTransform.position.x;
-            newPosY = (float)playerTransform.position.y;
+            newPosX = playerTransform.position.x;
+            newPosY = playerTransform.position.y;
         }
         if (useMaxAndMin)
         {

@@ -163,7 +163,7 @@ public class scrGameState : scrTextList {
           }
         }
         else {
-          playerObj.transform.position = (Vector3) state.roomStartLoc;
+          playerObj.transform.position = state.roomStartLoc;
         }
 
         if (layerManager) {
