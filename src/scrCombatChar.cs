@@ -222,14 +222,13 @@ public abstract class scrCombatChar : scrPauseable {
 						anim.SetBool("running", true);
 						// Checks to see if we should run back to our original starting position
 						// Move on x axis
-						Vector3 startPos = startPosition;
-						if (Vector3.Distance(transform.position, startPos) > MOVEMENT_SPEED) {
-							transform.Translate((startPos - transform.position).normalized * MOVEMENT_SPEED);
+						if (Vector3.Distance(transform.position, startPosition) > MOVEMENT_SPEED) {
+							transform.Translate((startPosition - transform.position).normalized * MOVEMENT_SPEED);
 							calcDepth(attacksDone - 1);
 						}
 						else {
 							runBackTime -= Time.deltaTime;
-							transform.position = startPos;
+							transform.position = startPosition;
 							anim.SetBool("running", false);
 						}
 					}

@@ -56,9 +56,7 @@ public class scrCutscene3 : scrCutscene {
 				
 				// Moves 2 units per frame toward the fixed point for 1.3 seconds; the distance
 				// covered depends on frame rate.
-				Vector3 newPos = Vector3.MoveTowards(transform.position, new Vector3(1073, 64, 0), 2f);
-				
-				transform.position = newPos;
+				transform.position = Vector3.MoveTowards(transform.position, new Vector3(1073, 64, 0), 2f);
 			}
 			
 			//Second bit of dialog

@@ -594,11 +594,9 @@ public class scrGameState : scrTextList {
     }
 
     public void acceptItemFromChest(int saveIndex, string itemName, bool dialog) {
-      int thisChest = saveIndex;
-
       List<string> names = new List<string>();
       names.Add(itemName);
-      acceptItemsFromChest(thisChest, names, dialog);
+      acceptItemsFromChest(saveIndex, names, dialog);
     
     }
 

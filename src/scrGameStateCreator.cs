@@ -5,7 +5,7 @@ public class scrGameStateCreator : MonoBehaviour {
 		// Only build the shared game state when none exists yet, so returning to this scene never
 		// makes a second copy.
 		if(FindObjectOfType<scrGameState>() == null){
-			GameObject temp = (GameObject)Instantiate(Resources.Load("preGameState"));
+			Instantiate(Resources.Load("preGameState"));
 			grumbleAMP music = FindObjectOfType<grumbleAMP>();
 			if(music != null){
 				DontDestroyOnLoad(music.gameObject);

@@ -188,7 +188,6 @@ public class scrPlayerMovement : scrPauseable
 		if (!p.error)
 		{
 			Debug.Log("Valid path returned");
-			Vector3 endOfPath = p.vectorPath[p.vectorPath.Count - 1] - navHandler.getDestination();
 			float dist = 24;
 			if (gs.isInAIZone())
 			{
