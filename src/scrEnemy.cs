@@ -49,15 +49,15 @@ public class scrEnemy : scrCombatChar {
 	}
 
 	private void addPrize(string prize) {
-		int intPrice = 0;
-		// A prize string that is not a number leaves intPrice at 0 and is treated as an item name.
+		int coins = 0;
+		// A prize string that is not a number leaves coins at 0 and is treated as an item name.
 		try {
-			intPrice = int.Parse(prize);
+			coins = int.Parse(prize);
 		} catch {}
 		GameObject breadObject = (GameObject)Instantiate(Resources.Load("preCombatBread"), getCenterOnGround(), Quaternion.identity);
 
 		//ugly but effective
-		if (intPrice > 0) {
+		if (coins > 0) {
 			breadObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("PauseMenuItems/" + "money");
 		} else {
 			breadObject.GetComponent<SpriteRenderer>().sprite = scrGeneralMethods.getSpriteForItem(prize);

@@ -290,17 +290,17 @@ public class scrGameState : scrTextList {
     }
 
     public void PauseAll() {
-      scrPauseable[] us = FindObjectsOfType<scrPauseable>();
+      scrPauseable[] pauseables = FindObjectsOfType<scrPauseable>();
 
-      foreach (scrPauseable p in us) {
+      foreach (scrPauseable p in pauseables) {
         p.Pause();
       }
     }
 
     public void UnPauseAll() {
-      scrPauseable[] us = FindObjectsOfType<scrPauseable>();
+      scrPauseable[] pauseables = FindObjectsOfType<scrPauseable>();
 
-      foreach (scrPauseable p in us) {
+      foreach (scrPauseable p in pauseables) {
         p.UnPause();
       }
     }
@@ -1139,9 +1139,9 @@ public class scrGameState : scrTextList {
 
     }
 
-    public EnemyEncounter(int type, List<int> lop) {
+    public EnemyEncounter(int type, List<int> positions) {
       enemyType = type;
-      whichPositions = lop;
+      whichPositions = positions;
     }
 
     public void addAction(int whichPosition) {

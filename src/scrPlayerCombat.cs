@@ -340,9 +340,9 @@ public class scrPlayerCombat : scrCombatChar
         {
             gs.state.money = Mathf.Max((gs.state.money - moneyToLose), 0);
 
-            GameObject temp = (GameObject)Instantiate(Resources.Load("preCombatBread"), getCenterOnGround(), Quaternion.identity);
-            temp.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("PauseMenuItems/money");
-            temp.GetComponent<SpriteRenderer>().sortingLayerName = "Ground";
+            GameObject moneyObject = (GameObject)Instantiate(Resources.Load("preCombatBread"), getCenterOnGround(), Quaternion.identity);
+            moneyObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("PauseMenuItems/money");
+            moneyObject.GetComponent<SpriteRenderer>().sortingLayerName = "Ground";
         }
     }
 

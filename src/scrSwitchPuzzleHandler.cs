@@ -48,16 +48,16 @@ public abstract class scrSwitchPuzzleHandler : MonoBehaviour
 
 		scrGate[] gates = FindObjectsOfType<scrGate>();
 		
-		foreach (scrGate temp in gates)
+		foreach (scrGate gate in gates)
 		{
-			if (temp.isAIGate)
+			if (gate.isAIGate)
 			{
 				// When there are several gates of one kind, the last one found wins.
-				AIGate = temp;
+				AIGate = gate;
 			}
 			else
 			{
-				NonAIGate = temp;
+				NonAIGate = gate;
 			}
 		}
 	}
