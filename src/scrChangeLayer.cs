@@ -4,9 +4,6 @@ public class scrChangeLayer : MonoBehaviour {
 	private scrLayerManager layerManager;
 	private Collider2D myCollider;
 
-	public scrChangeLayer() {
-	}
-
 	// Use this for initialization
 	void Start () {
 		layerManager = GameObject.FindGameObjectWithTag("GameState").GetComponent<scrLayerManager>();

@@ -20,9 +20,6 @@ public class scrCutscene7 : scrCutscene {
 	private float moveSpeed = 4.0f;
 	private float waitTimer = WAIT_TIMER;
 
-	public scrCutscene7() {
-	}
-
 	void Start() {
 		base.Start();
 		childEnemies = transform.GetChild(0).gameObject;

@@ -8,9 +8,6 @@ public class scrCutscene8 : scrCutscene {
 	private scrNavHandler navHandler;
 	private bool[] dialogDone = new bool[1];
 
-	public scrCutscene8() {
-	}
-
 	void Start() {
 		base.Start();
 		navHandler = FindObjectOfType<scrNavHandler>();

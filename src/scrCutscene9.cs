@@ -7,9 +7,6 @@ public class scrCutscene9 : scrCutscene {
 	private scrNavHandler navHandler;
 	private bool[] dialogDone = new bool[1];
 
-	public scrCutscene9() {
-	}
-
 	void Start() {
 		base.Start();
 		navHandler = FindObjectOfType<scrNavHandler>();

@@ -23,9 +23,6 @@ public class scrEscalator : scrPauseable {
 	private Vector3 startPos; //needed to make sure that block gets to the exact spot that it should at the end of pushing
 	private GameObject objectTouching;
 
-	public scrEscalator() {
-	}
-
 	void Start () {
 		bc = GetComponent<BoxCollider2D>();
 		//adjust width and height depends on object's scale

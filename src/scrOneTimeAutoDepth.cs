@@ -10,9 +10,6 @@ public class scrOneTimeAutoDepth : MonoBehaviour {
 	public float manualOffset;
 	public bool disabled;
 
-	public scrOneTimeAutoDepth() {
-	}
-
 	protected void Start() {
 		//prevent math error
 		transform.position = new Vector3((int) transform.position.x, (int) transform.position.y, transform.position.z);

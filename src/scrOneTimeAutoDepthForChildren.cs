@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class scrOneTimeAutoDepthForChildren : scrOneTimeAutoDepth {
-	public scrOneTimeAutoDepthForChildren() {
-	}
-
 	void Start () {
 		base.Start();
 		int sortingOrder = sr.sortingOrder;

@@ -8,9 +8,6 @@ public class scrShakeUntilMax : scrAnyShake {
 	public float MAX_SHAKE = 3.0f;
 	public float shakeIncrement = 0.25f;
 
-	public scrShakeUntilMax() {
-	}
-
 	protected override void UpdateUnPaused() {
 		base.UpdateUnPaused();
 		if(Input.GetKeyDown(scrGeneralMethods.RIGHT_KEY) || Input.GetKeyDown(scrGeneralMethods.UP_KEY) || Input.GetKeyDown(scrGeneralMethods.LEFT_KEY) || Input.GetKeyDown(scrGeneralMethods.DOWN_KEY)){
