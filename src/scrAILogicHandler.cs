@@ -232,7 +232,7 @@ public class scrAILogicHandler : MonoBehaviour
 
     private bool willRunAwayFrom(scrGameState.EnemyTypeStrategy strat)
     {
-        // Example: with a cap of 10 combats, fewer than 5 recorded encounters means running away.
+        // With the cap of 5 combats, fewer than 2.5 recorded encounters (0, 1 or 2) means running away.
         return strat.getEnemyEncounters().Count < scrGameState.MAX_COMBATS_PER_ENEMY_TYPE / 2f;
     }
 
