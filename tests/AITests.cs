@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using Pathfinding;
 using Xunit;
 
-/// <summary>J13 AI mode in the world, J14 in combat, J15 answering questions, and the rules they rest on.</summary>
+/// <summary>AI mode in the world, in combat and answering questions, and the rules they rest on.</summary>
 public class AITests : GameTest {
 	static scrNavHandler Nav => Find<scrNavHandler>();
 	static void Use(scrGameState.ItemUsageHolder holder, int times, string bread, int hp = 10) {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J11 meeting enemies and J12 the fight, then the rules the fight rests on.</summary>
+/// <summary>Meeting enemies and the fight, then the rules the fight rests on.</summary>
 public class CombatTests : GameTest {
 	static scrCombatHandler Handler => Find<scrCombatHandler>();
 	static scrPlayerCombat Fighter => Find<scrPlayerCombat>();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J19 story cutscenes: each plays when its predecessor is finished and records its number.</summary>
+/// <summary>Story cutscenes: each plays when its predecessor is finished and records its number.</summary>
 public class CutsceneTests : GameTest {
 	static scrNavHandler Nav => Find<scrNavHandler>();
 

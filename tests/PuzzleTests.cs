@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J16 block and switch puzzles, J17 AI zones, and the rules they rest on.</summary>
+/// <summary>Block and switch puzzles, AI zones, and the rules they rest on.</summary>
 public class PuzzleTests : GameTest {
 	/// <summary>Walks up into the block standing at (x, 0) and holds on until it has been pushed.</summary>
 	void PushUp(float x) {

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1 start screen, J21 credits, and the start screen's part of J20.</summary>
+/// <summary>The start screen, the credits, and the start screen's music and sounds.</summary>
 public class StartScreenTests : GameTest {
 	static Vector3 PlayerPosition => GameObject.FindGameObjectWithTag("Player").transform.position;
 

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J2–J10 and J18: walking, talking, buying, finding, pausing, healing, saving, doors, teleports.</summary>
+/// <summary>Walking, talking, buying, finding, pausing, healing, saving, doors, teleports.</summary>
 public class WorldTests : GameTest {
 	public WorldTests() { scrGameState.cdItems["Red Hot Beets"].setSeen(false); }
 
