@@ -89,14 +89,14 @@ public class scrAIDialogHandler : MonoBehaviour {
 			if (breadItems[i] != null) {
 				for (int j = 0; j < breadOptions.Count; j++) {
 					if (breadItems [i].Equals (scrGameState.breadItems [breadOptions[j]])) {
-						return j.ToString () + "";
+						return j.ToString ();
 					}
 				}
 			}
 		}
 		// No wanted bread is sold here, so answer one past the last bread index, e.g. "3" for
 		// three breads.
-		return breadOptions.Count.ToString () + "";
+		return breadOptions.Count.ToString ();
 	}
 
 	private void setUpBreadToBuy() {

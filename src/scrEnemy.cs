@@ -58,7 +58,7 @@ public class scrEnemy : scrCombatChar {
 
 		//ugly but effective
 		if (coins > 0) {
-			breadObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("PauseMenuItems/" + "money");
+			breadObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("PauseMenuItems/money");
 		} else {
 			breadObject.GetComponent<SpriteRenderer>().sprite = scrGeneralMethods.getSpriteForItem(prize);
 		}

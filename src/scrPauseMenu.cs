@@ -230,7 +230,7 @@ public class scrPauseMenu : MonoBehaviour {
 		
 		if(isInteractingWithItem){
 			pauseDialog.SetActive(true);
-			pauseDialog.transform.GetChild(0).transform.position = spriteList.transform.GetChild(selector+3).position + new Vector3(46, 0);
+			pauseDialog.transform.GetChild(0).position = spriteList.transform.GetChild(selector+3).position + new Vector3(46, 0);
 			string name = string.Empty;
 			if(whichScreen == screen.BREAD) {
 				name = "EAT";

@@ -380,7 +380,7 @@ public class scrPlayerCombat : scrCombatChar
 
     protected override void onDie()
     {
-        GetComponent<Transform>().parent.GetComponent<scrCharDieRotate>().dead = true;
+        transform.parent.GetComponent<scrCharDieRotate>().dead = true;
     }
 
     protected override void getRidOfThis() { }
