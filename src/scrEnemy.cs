@@ -54,17 +54,17 @@ public class scrEnemy : scrCombatChar {
 		try {
 			coins = int.Parse(prize);
 		} catch {}
-		GameObject breadObject = (GameObject)Instantiate(Resources.Load("preCombatBread"), getCenterOnGround(), Quaternion.identity);
+		GameObject prizeObject = (GameObject)Instantiate(Resources.Load("preCombatBread"), getCenterOnGround(), Quaternion.identity);
 
 		//ugly but effective
 		if (coins > 0) {
-			breadObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("PauseMenuItems/money");
+			prizeObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("PauseMenuItems/money");
 		} else {
-			breadObject.GetComponent<SpriteRenderer>().sprite = scrGeneralMethods.getSpriteForItem(prize);
+			prizeObject.GetComponent<SpriteRenderer>().sprite = scrGeneralMethods.getSpriteForItem(prize);
 		}
 
-		breadObject.GetComponent<SpriteRenderer>().sortingLayerName = "Ground";
-		breadObject.GetComponent<SpriteRenderer>().sortingOrder = prizeDepth;
+		prizeObject.GetComponent<SpriteRenderer>().sortingLayerName = "Ground";
+		prizeObject.GetComponent<SpriteRenderer>().sortingOrder = prizeDepth;
 		// Each later prize sorts one step lower, so the first drop is drawn on top.
 		prizeDepth--;
 		handler.addPrize(prize);
